@@ -1468,9 +1468,6 @@ namespace AVIacquisition {
                 foreach (string cam in list)
                     myCombo.Items.Add(cam);
                 myCombo.SelectedIndex = 0;
-                // Setting SelectedItem to an integer that is not in the list of strings does not
-                // change the selection made on the line above.
-                myCombo.SelectedItem = 0;
                 return true;
             }
             catch (LucamException ex) {

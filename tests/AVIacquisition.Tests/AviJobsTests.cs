@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Lumenera.USB;
+using Xunit;
+
+namespace AVIacquisition.Tests
+{
+    /// <summary>
+    /// Jobs 11 to 13: recording, converting and playing back AVI files from the main window.
+    /// </summary>
+    public class AviJobsTests
+    {
+        /// <summary>
+        /// Frame count, rate, size and bit depth of an AVI file, as the playback API reads them.
+        /// </summary>
+        internal static long[] Read(string file, out float rate)
+        {
+            IntPtr h = dll.LucamPreviewAVIOpen(file);
+            Assert.NotEqual(IntPtr.Zero, h);
+            int width = 0, height = 0, bits = 0;
+            dll.LucamAviFileType type = 0;
+            Assert.True(dll.LucamPreviewAVIGetFormat(h, ref width, ref height, ref type, ref bits));
+            Assert.Equal(bits == 8 ? dll.LucamAviFileType.AVIFILE_RAW8 : dll.LucamAviFileType.AVIFILE_SAVE_AS_STD8, type);
+            rate = api.PreviewAVIGetFrameRate(h);
+            long[] info = { api.PreviewAVIGetFrameCount(h), width, height, bits };
+            Assert.True(dll.LucamPreviewAVIClose(h));
+            return info;
+        }
+
+        /// <summary>
+        /// Records for a time and waits for the recording to stop by itself.
+        /// </summary>
+        internal static void RecordFor(AppWindow app, string raw, string seconds)
+        {
+            app.Box("RawFileNameTB").Text = raw;
+            app.Box("timeTB").Text = seconds;
+            app.Click("RecordBtn");
+            Assert.True(AppWindow.WaitFor(() => app.Find<Button>("RecordBtn").Text == "Rec&ord"));
+        }
+
+        [Fact]
+        public void TimedRecordingShowsProgressAndStopsByItself()
+        {
+            using (AppWindow app = new AppWindow())
+            {
+                string raw = Path.Combine(app.Folder, "raw.lvi");
+                app.Box("RawFileNameTB").Text = raw;
+                app.Box("timeTB").Text = "1";
+                app.Click("RecordBtn");
+                Assert.Equal("AVI 30551", app.Output.SelectedTab.Text);
+                Control preview = app.Output.SelectedTab.Controls.Find("AviPreview", true).Single();
+                Assert.True(AppWindow.WaitFor(() => AppWindow.Status(preview, "FrameCounterLabel") == "5"));
+                Assert.Equal("Mode: Recording", AppWindow.Status(preview, "ModeLabel"));
+                Assert.StartsWith("Recording Time: 00:00:0", AppWindow.Status(preview, "ElapseTimeLabel"));
+                Assert.NotNull(AppWindow.Find<PictureBox>(preview, "VideoPanel").BackgroundImage);
+
+                Assert.True(AppWindow.WaitFor(() => app.Find<Button>("RecordBtn").Text == "Rec&ord"));
+                Assert.Equal(0, app.Output.TabCount);
+                Assert.False(app.Camera.IsStreaming);
+                float rate;
+                long[] info = Read(raw, out rate);
+                Assert.InRange(info[0], 15, 18);
+                Assert.Equal(new long[] { 800, 600, 8 }, info.Skip(1));
+                Assert.Equal(15f, rate);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void RecordingWithoutPreviewRunsUntilStopped()
+        {
+            using (AppWindow app = new AppWindow())
+            {
+                app.Find<ComboBox>("connectionCB").SelectedIndex = 1;
+                string raw = Path.Combine(app.Folder, "raw.lvi");
+                app.Box("RawFileNameTB").Text = raw;
+                app.Box("timeTB").Text = "-1";
+                app.Find<CheckBox>("PreviewCB").Checked = false;
+                app.Click("RecordBtn");
+                Control preview = app.Output.SelectedTab.Controls.Find("AviPreview", true).Single();
+                Assert.Equal(DockStyle.Fill, preview.Dock);
+                AppWindow.Pump(1500);
+                Assert.Equal("St&op", app.Find<Button>("RecordBtn").Text);
+                Assert.Null(AppWindow.Find<PictureBox>(preview, "VideoPanel").BackgroundImage);
+                app.Click("RecordBtn");
+                int counted = int.Parse(AppWindow.Status(preview, "FrameCounterLabel"));
+                Assert.Equal("Mode: Stop", AppWindow.Status(preview, "ModeLabel"));
+                Assert.Equal(0, app.Output.TabCount);
+                float rate;
+                long[] info = Read(raw, out rate);
+                Assert.True(counted > 25);
+                Assert.InRange(info[0], counted, counted + 1);
+                Assert.Equal(new long[] { 640, 480, 8 }, info.Skip(1));
+                Assert.Equal(25f, rate);
+            }
+        }
+
+        [Fact]
+        public void ConvertWritesAStandardAviAfterCaptureAndOnDemand()
+        {
+            using (AppWindow app = new AppWindow())
+            {
+                string raw = Path.Combine(app.Folder, "raw.lvi");
+                string rgb = Path.Combine(app.Folder, "rgb.avi");
+                app.Box("RgbFileNameTB").Text = rgb;
+                app.Find<CheckBox>("ConvertCB").Checked = true;
+                RecordFor(app, raw, "0.5");
+                Assert.True(Application.OpenForms.OfType<ConvertingStatus>().Any());
+                Assert.Equal("Converting", app.Find<Button>("ConvertBtn").Text);
+                Assert.True(AppWindow.WaitFor(() => app.Find<Button>("ConvertBtn").Text == "Convert"));
+                Assert.False(Application.OpenForms.OfType<ConvertingStatus>().Any());
+                float rate;
+                long frames = Read(raw, out rate)[0];
+                Assert.Equal(new long[] { frames, 800, 600, 24 }, Read(rgb, out rate));
+                Assert.Equal(15f, rate);
+
+                string again = Path.Combine(app.Folder, "again.avi");
+                app.Box("RgbFileNameTB").Text = again;
+                app.Click("ConvertBtn");
+                Assert.True(AppWindow.WaitFor(() => app.Find<Button>("ConvertBtn").Text == "Convert"));
+                Assert.Equal(new long[] { frames, 800, 600, 24 }, Read(again, out rate));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void PlaybackPlaysPausesSeeksAndSteps()
+        {
+            using (AppWindow app = new AppWindow())
+            {
+                string raw = Path.Combine(app.Folder, "raw.lvi");
+                RecordFor(app, raw, "2");
+                app.Box("FileTB").Text = raw;
+                app.Click("PlayBtn");
+                Assert.Equal(raw + " Playback", app.Output.SelectedTab.Text);
+                Assert.Equal("Stop", app.Find<Button>("PlayBtn").Text);
+                Assert.False(app.Find<GroupBox>("AviPropertiesGB").Enabled);
+                Control player = app.Output.SelectedTab.Controls.Find("AVIPlayBack", true).Single();
+                Assert.True(AppWindow.WaitFor(() => api.PreviewAVIGetPositionFrame((IntPtr)AppWindow.Field(player, "aviFileHandle")) >= 5));
+                Assert.True(AppWindow.WaitFor(() => AppWindow.Status(player, "FrameStatusLabel") != "frame"));
+                Assert.NotNull(AppWindow.Find<PictureBox>(player, "VideoPanel").BackgroundImage);
+
+                AppWindow.Find<Button>(player, "PauseBtn").PerformClick();
+                Assert.Equal("Re-Start", AppWindow.Find<Button>(player, "PauseBtn").Text);
+                NumericUpDown frame = AppWindow.Find<NumericUpDown>(player, "UDFrame");
+                frame.Value = 3;
+                Assert.True(AppWindow.WaitFor(() => AppWindow.Status(player, "FrameStatusLabel") == "Current Frame:0003"));
+                AppWindow.Find<TextBox>(player, "SecTB").Text = "1";
+                AppWindow.Find<TextBox>(player, "MsTB").Text = "100";
+                AppWindow.Find<Button>(player, "SetTimePosBtn").PerformClick();
+                // 1.1 s at 15 frames a second is frame 16, shown from 1.0666 s.
+                Assert.True(AppWindow.WaitFor(() => AppWindow.Status(player, "FrameStatusLabel") == "Current Frame:0016"));
+                Assert.Equal("Current Time Position: 00:01.066", AppWindow.Status(player, "TimeStatusLabel"));
+
+                app.Messages.Clear();
+                ((ToolStripMenuItem)AppWindow.Field(player, "aVIInfoToolStripMenuItem")).PerformClick();
+                float rate;
+                long frames = Read(raw, out rate)[0];
+                Assert.Contains("800x600  8Bits type:AVIFILE_RAW8", app.Messages.Single());
+                Assert.Contains(frames + " frames at frame rate of 15.00FPS", app.Messages.Single());
+
+                AppWindow.Find<TextBox>(player, "TBFps").Text = "20";
+                AppWindow.Find<CheckBox>(player, "CBLoop").Checked = true;
+                AppWindow.Find<CheckBox>(player, "CBFps").Checked = true;
+                Assert.False(AppWindow.Find<Button>(player, "PauseBtn").Visible);
+                // Steps up to the last frame, then loops back to the first.
+                decimal last = 0;
+                Assert.True(AppWindow.WaitFor(() => (last = Math.Max(last, frame.Value)) == frames - 1 && frame.Value < 5));
+
+                app.Click("PlayBtn");
+                Assert.Equal(0, app.Output.TabCount);
+                Assert.Equal("Play", app.Find<Button>("PlayBtn").Text);
+                Assert.True(app.Find<GroupBox>("AviPropertiesGB").Enabled);
+            }
+        }
+    }
+}
