@@ -95,6 +95,7 @@ namespace AVIacquisition.Tests
             Pump(100);
             watcher.Stop();
             Form.Dispose();
+            Directory.Delete(Folder, true);
             Assert.Empty(errors);
         }
 

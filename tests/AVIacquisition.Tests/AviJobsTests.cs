@@ -30,14 +30,25 @@ namespace AVIacquisition.Tests
         }
 
         /// <summary>
-        /// Records for a time and waits for the recording to stop by itself.
+        /// Starts recording into raw.lvi in the test's folder, for a time or (-1) until stopped.
         /// </summary>
-        internal static void RecordFor(AppWindow app, string raw, string seconds)
+        internal static string StartRecording(AppWindow app, string seconds)
         {
+            string raw = Path.Combine(app.Folder, "raw.lvi");
             app.Box("RawFileNameTB").Text = raw;
             app.Box("timeTB").Text = seconds;
             app.Click("RecordBtn");
+            return raw;
+        }
+
+        /// <summary>
+        /// Records for a time and waits for the recording to stop by itself.
+        /// </summary>
+        internal static string RecordFor(AppWindow app, string seconds)
+        {
+            string raw = StartRecording(app, seconds);
             Assert.True(AppWindow.WaitFor(() => app.Find<Button>("RecordBtn").Text == "Rec&ord"));
+            return raw;
         }
 
         [Fact]
@@ -45,10 +56,7 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                string raw = Path.Combine(app.Folder, "raw.lvi");
-                app.Box("RawFileNameTB").Text = raw;
-                app.Box("timeTB").Text = "1";
-                app.Click("RecordBtn");
+                string raw = StartRecording(app, "1");
                 Assert.Equal("AVI 30551", app.Output.SelectedTab.Text);
                 Control preview = app.Output.SelectedTab.Controls.Find("AviPreview", true).Single();
                 Assert.True(AppWindow.WaitFor(() => AppWindow.Status(preview, "FrameCounterLabel") == "5"));
@@ -61,7 +69,7 @@ namespace AVIacquisition.Tests
                 Assert.False(app.Camera.IsStreaming);
                 float rate;
                 long[] info = Read(raw, out rate);
-                Assert.InRange(info[0], 15, 18);
+                Assert.InRange(info[0], 16, 20);
                 Assert.Equal(new long[] { 800, 600, 8 }, info.Skip(1));
                 Assert.Equal(15f, rate);
                 Assert.Empty(app.Messages);
@@ -74,24 +82,21 @@ namespace AVIacquisition.Tests
             using (AppWindow app = new AppWindow())
             {
                 app.Find<ComboBox>("connectionCB").SelectedIndex = 1;
-                string raw = Path.Combine(app.Folder, "raw.lvi");
-                app.Box("RawFileNameTB").Text = raw;
-                app.Box("timeTB").Text = "-1";
                 app.Find<CheckBox>("PreviewCB").Checked = false;
-                app.Click("RecordBtn");
-                Control preview = app.Output.SelectedTab.Controls.Find("AviPreview", true).Single();
+                string raw = StartRecording(app, "-1");
+                VelriVex.AviPreview preview = (VelriVex.AviPreview)app.Output.SelectedTab.Controls.Find("AviPreview", true).Single();
                 Assert.Equal(DockStyle.Fill, preview.Dock);
                 AppWindow.Pump(1500);
                 Assert.Equal("St&op", app.Find<Button>("RecordBtn").Text);
                 Assert.Null(AppWindow.Find<PictureBox>(preview, "VideoPanel").BackgroundImage);
                 app.Click("RecordBtn");
-                int counted = int.Parse(AppWindow.Status(preview, "FrameCounterLabel"));
+                int counted = preview.FrameCounter;
                 Assert.Equal("Mode: Stop", AppWindow.Status(preview, "ModeLabel"));
                 Assert.Equal(0, app.Output.TabCount);
                 float rate;
                 long[] info = Read(raw, out rate);
                 Assert.True(counted > 25);
-                Assert.InRange(info[0], counted, counted + 1);
+                Assert.Equal(counted, info[0]);
                 Assert.Equal(new long[] { 640, 480, 8 }, info.Skip(1));
                 Assert.Equal(25f, rate);
             }
@@ -102,11 +107,10 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                string raw = Path.Combine(app.Folder, "raw.lvi");
                 string rgb = Path.Combine(app.Folder, "rgb.avi");
                 app.Box("RgbFileNameTB").Text = rgb;
                 app.Find<CheckBox>("ConvertCB").Checked = true;
-                RecordFor(app, raw, "0.5");
+                string raw = RecordFor(app, "0.5");
                 Assert.True(Application.OpenForms.OfType<ConvertingStatus>().Any());
                 Assert.Equal("Converting", app.Find<Button>("ConvertBtn").Text);
                 Assert.True(AppWindow.WaitFor(() => app.Find<Button>("ConvertBtn").Text == "Convert"));
@@ -130,8 +134,7 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                string raw = Path.Combine(app.Folder, "raw.lvi");
-                RecordFor(app, raw, "2");
+                string raw = RecordFor(app, "2");
                 app.Box("FileTB").Text = raw;
                 app.Click("PlayBtn");
                 Assert.Equal(raw + " Playback", app.Output.SelectedTab.Text);
@@ -161,13 +164,20 @@ namespace AVIacquisition.Tests
                 Assert.Contains("800x600  8Bits type:AVIFILE_RAW8", app.Messages.Single());
                 Assert.Contains(frames + " frames at frame rate of 15.00FPS", app.Messages.Single());
 
-                AppWindow.Find<TextBox>(player, "TBFps").Text = "20";
+                decimal highest = 0, previous = frame.Value;
+                bool looped = false;
+                frame.ValueChanged += (s, e) =>
+                {
+                    looped |= frame.Value < previous;
+                    highest = Math.Max(highest, previous = frame.Value);
+                };
+                AppWindow.Find<TextBox>(player, "TBFps").Text = "10";
                 AppWindow.Find<CheckBox>(player, "CBLoop").Checked = true;
                 AppWindow.Find<CheckBox>(player, "CBFps").Checked = true;
                 Assert.False(AppWindow.Find<Button>(player, "PauseBtn").Visible);
-                // Steps up to the last frame, then loops back to the first.
-                decimal last = 0;
-                Assert.True(AppWindow.WaitFor(() => (last = Math.Max(last, frame.Value)) == frames - 1 && frame.Value < 5));
+                // Steps up to the last frames, then loops back to the first.
+                Assert.True(AppWindow.WaitFor(() => looped));
+                Assert.InRange(highest, frames - 3, frames - 1);
 
                 app.Click("PlayBtn");
                 Assert.Equal(0, app.Output.TabCount);

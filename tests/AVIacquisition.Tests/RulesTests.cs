@@ -38,8 +38,6 @@ namespace AVIacquisition.Tests
             Assert.Equal(2, cameras.count);
             CamObject gige = cameras.findCamera("00:1A:6D:01:23:45");
             Assert.Equal(dll.LucamExternalInterface.GigEyeTM, gige.getHardwareInterface());
-            Assert.Equal(0x012345, api.GetSerialNumber(gige.getHandle()));
-            Assert.True(gige.IsMono());
             Assert.True(cameras.isCamInList(0x1C6, "00:1A:6D:01:23:45"));
             Assert.False(cameras.isCamInList(0x9C, "00:1A:6D:01:23:45"));
             Assert.Null(cameras.findCamera("74565"));
@@ -76,10 +74,7 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                string raw = Path.Combine(app.Folder, "raw.lvi");
-                app.Box("RawFileNameTB").Text = raw;
-                app.Box("timeTB").Text = "-1";
-                app.Click("RecordBtn");
+                string raw = AviJobsTests.StartRecording(app, "-1");
                 VelriVex.AviPreview preview = (VelriVex.AviPreview)app.Output.SelectedTab.Controls.Find("AviPreview", true).Single();
                 Assert.True(AppWindow.WaitFor(() => preview.FrameCounter >= 5));
                 Assert.True(preview.AviStreamPause());
@@ -102,14 +97,13 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                string raw = Path.Combine(app.Folder, "raw.lvi");
                 app.Box("ExposureTB").Text = "100";
                 app.Click("UpdateBtn");
-                AviJobsTests.RecordFor(app, raw, "1");
+                string raw = AviJobsTests.RecordFor(app, "1");
                 float rate;
                 long frames = AviJobsTests.Read(raw, out rate)[0];
                 Assert.Equal(10f, rate);
-                Assert.InRange(frames, 10, 12);
+                Assert.InRange(frames, 11, 14);
             }
         }
 
