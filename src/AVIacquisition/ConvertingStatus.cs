@@ -27,8 +27,8 @@ namespace AVIacquisition
 
         /// <summary>
         /// Reads the frame count from the raw AVI to size the progress bar. If the file cannot be
-        /// opened the constructor returns early, leaving the camera and file names unset, so
-        /// AVIConvert must not follow.
+        /// opened the constructor returns early, leaving the camera and file names unset, and
+        /// AVIConvert then converts nothing and closes the window.
         /// </summary>
         public ConvertingStatus(ref object camera, string RGBFile, string RawFile)
         {
@@ -66,6 +66,8 @@ namespace AVIacquisition
 
         private void converting()
         {
+            if (cam == null)
+                return;
             if (!cam.AviConvertRawToStdVideo(fileRGB, fileRaw))
             {
                 MessageBox.Show("Error while converting file, are you sure output and input file name are valid?","Converting file");

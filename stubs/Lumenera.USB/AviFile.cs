@@ -193,7 +193,11 @@ namespace Lumenera.USB
                     long size = br.ReadUInt32();
                     long next = stream.Position + size + (size & 1);
                     if (id == "LIST")
-                        Walk(br, Math.Min(next, end), Fourcc(br));
+                    {
+                        string listType = Fourcc(br);
+                        if (listType == "hdrl" || listType == "strl" || listType == "movi")
+                            Walk(br, Math.Min(next, end));
+                    }
                     else if (id == "strh")
                     {
                         br.ReadBytes(20);
@@ -214,12 +218,6 @@ namespace Lumenera.USB
                         frames.Add(start);
                     stream.Position = next;
                 }
-            }
-
-            void Walk(BinaryReader br, long end, string listType)
-            {
-                if (listType == "hdrl" || listType == "strl" || listType == "movi")
-                    Walk(br, end);
             }
 
             public byte[] Frame(long index)

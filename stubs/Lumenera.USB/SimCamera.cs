@@ -340,7 +340,8 @@ namespace Lumenera.USB
             for (int r = Math.Max(0, y); r < Math.Min(h, y + height); r++)
                 for (int i = Math.Max(0, x); i < Math.Min(w, x + width); i++)
                 {
-                    int c = Frames.BayerChannel(r, i) == 0 ? 0 : Frames.BayerChannel(r, i) == 3 ? 2 : 1;
+                    int bayer = Frames.BayerChannel(r, i);
+                    int c = bayer == 0 ? 0 : bayer == 3 ? 2 : 1;
                     sum[c] += frame[r * w + i];
                     count[c]++;
                 }

@@ -122,7 +122,12 @@ namespace AVIacquisition.Tests
                 app.Box("FileTB").Text = Path.Combine(app.Folder, "none.lvi");
                 app.Click("PlayBtn");
                 Assert.Equal("Play", app.Find<Button>("PlayBtn").Text);
-                Assert.Equal(new[] { "Was not able to open selected file." }, app.Messages);
+
+                app.Box("RawFileNameTB").Text = Path.Combine(app.Folder, "none.lvi");
+                app.Click("ConvertBtn");
+                Assert.True(AppWindow.WaitFor(() => app.Find<Button>("ConvertBtn").Text == "Convert"));
+                Assert.False(Application.OpenForms.OfType<ConvertingStatus>().Any());
+                Assert.Equal(new[] { "Was not able to open selected file.", "The RAW file is invalid" }, app.Messages);
             }
         }
 
