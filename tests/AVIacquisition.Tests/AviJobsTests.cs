@@ -141,7 +141,8 @@ namespace AVIacquisition.Tests
                 Assert.Equal("Stop", app.Find<Button>("PlayBtn").Text);
                 Assert.False(app.Find<GroupBox>("AviPropertiesGB").Enabled);
                 Control player = app.Output.SelectedTab.Controls.Find("AVIPlayBack", true).Single();
-                Assert.True(AppWindow.WaitFor(() => api.PreviewAVIGetPositionFrame((IntPtr)AppWindow.Field(player, "aviFileHandle")) >= 5));
+                Func<long> position = () => api.PreviewAVIGetPositionFrame((IntPtr)AppWindow.Field(player, "aviFileHandle"));
+                Assert.True(AppWindow.WaitFor(() => position() >= 5));
                 Assert.True(AppWindow.WaitFor(() => AppWindow.Status(player, "FrameStatusLabel") != "frame"));
                 Assert.NotNull(AppWindow.Find<PictureBox>(player, "VideoPanel").BackgroundImage);
 
@@ -163,6 +164,10 @@ namespace AVIacquisition.Tests
                 long frames = Read(raw, out rate)[0];
                 Assert.Contains("800x600  8Bits type:AVIFILE_RAW8", app.Messages.Single());
                 Assert.Contains(frames + " frames at frame rate of 15.00FPS", app.Messages.Single());
+
+                AppWindow.Find<Button>(player, "PauseBtn").PerformClick();
+                Assert.Equal("Pause", AppWindow.Find<Button>(player, "PauseBtn").Text);
+                Assert.True(AppWindow.WaitFor(() => position() > 17));
 
                 decimal highest = 0, previous = frame.Value;
                 bool looped = false;
