@@ -349,6 +349,14 @@ namespace Lumenera.USB
         }
 
         /// <summary>
+        /// When a frame is shown, from the start of the file.
+        /// </summary>
+        public TimeSpan TimeAt(long frame)
+        {
+            return TimeSpan.FromTicks((long)Math.Round(frame * TimeSpan.TicksPerSecond / (double)File.Rate));
+        }
+
+        /// <summary>
         /// Start plays from the current position at the file's rate into the window; pause holds
         /// the position; stop goes back to the first frame.
         /// </summary>

@@ -261,22 +261,29 @@ namespace Lumenera.USB
             return value;
         }
 
-        public bool SetProperty(dll.LucamProperty property, float value)
+        /// <summary>
+        /// Whether the camera can take a value of a settable property.
+        /// </summary>
+        static bool InRange(dll.LucamProperty property, float value)
         {
-            float min, max;
             switch (property)
             {
-                case dll.LucamProperty.EXPOSURE: min = 0.1f; max = 2000; break;
-                case dll.LucamProperty.GAIN: min = 0.25f; max = 16; break;
-                case dll.LucamProperty.CORRECTION_MATRIX: min = 0; max = (float)dll.LucamCorrectionMatrix.CUSTOM; break;
-                case dll.LucamProperty.NCOLORS: return Fail(dll.LucamError.NOT_SUPPORTED);
-                default: min = 0.25f; max = 8; break;
+                case dll.LucamProperty.EXPOSURE: return value >= 0.1f && value <= 2000;
+                case dll.LucamProperty.GAIN: return value >= 0.25f && value <= 16;
+                case dll.LucamProperty.CORRECTION_MATRIX: return value >= 0 && value <= (float)dll.LucamCorrectionMatrix.CUSTOM && value == Math.Floor(value);
+                default: return value >= 0.25f && value <= 8;
             }
+        }
+
+        public bool SetProperty(dll.LucamProperty property, float value)
+        {
+            if (property == dll.LucamProperty.NCOLORS)
+                return Fail(dll.LucamError.NOT_SUPPORTED);
             lock (sync)
             {
                 if (!props.ContainsKey(property))
                     return Fail(dll.LucamError.NOT_SUPPORTED);
-                if (!(value >= min && value <= max) || (property == dll.LucamProperty.CORRECTION_MATRIX && value != Math.Floor(value)))
+                if (!InRange(property, value))
                     return Fail(dll.LucamError.PARAMETER_OUT_OF_RANGE);
                 props[property] = value;
             }
@@ -389,7 +396,7 @@ namespace Lumenera.USB
         /// </summary>
         public bool TakeSnapshot(dll.LucamSnapshot snap, byte[] data)
         {
-            if (!IsValid(snap.Format) || !(snap.Exposure >= 0.1f && snap.Exposure <= 2000) || !(snap.Gain >= 0.25f && snap.Gain <= 16))
+            if (!IsValid(snap.Format) || !InRange(dll.LucamProperty.EXPOSURE, snap.Exposure) || !InRange(dll.LucamProperty.GAIN, snap.Gain))
                 return Fail(dll.LucamError.PARAMETER_OUT_OF_RANGE);
             byte[] frame = Render(snap.Format, snap.Exposure, snap.Gain, IsColor ? new[] { snap.GainRed, snap.GainGrn1, snap.GainGrn2, snap.GainBlue } : SensorGains());
             if (data == null || data.Length < frame.Length)

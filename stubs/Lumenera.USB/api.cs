@@ -143,7 +143,7 @@ namespace Lumenera.USB
         public static TimeSpan PreviewAVIGetDuration(IntPtr hAvi)
         {
             AviPlayer player = Player(hAvi);
-            return TimeSpan.FromTicks((long)Math.Round(player.File.FrameCount * TimeSpan.TicksPerSecond / (double)player.File.Rate));
+            return player.TimeAt(player.File.FrameCount);
         }
 
         public static long PreviewAVIGetPositionFrame(IntPtr hAvi)
@@ -154,7 +154,7 @@ namespace Lumenera.USB
         public static TimeSpan PreviewAVIGetPositionTime(IntPtr hAvi)
         {
             AviPlayer player = Player(hAvi);
-            return TimeSpan.FromTicks((long)Math.Round(player.Position * TimeSpan.TicksPerSecond / (double)player.File.Rate));
+            return player.TimeAt(player.Position);
         }
 
         public static void PreviewAVISetPositionTime(IntPtr hAvi, TimeSpan position)

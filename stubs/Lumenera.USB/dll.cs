@@ -374,7 +374,7 @@ namespace Lumenera.USB
             AviPlayer player = AviPlayer.Find(hAvi);
             if (player == null)
                 return false;
-            long total = (long)Math.Round(player.Position * 1000000.0 / player.File.Rate);
+            long total = (long)Math.Round(player.TimeAt(player.Position).Ticks / 10.0);
             min = total / 60000000;
             sec = total / 1000000 % 60;
             ms = total / 1000 % 1000;
