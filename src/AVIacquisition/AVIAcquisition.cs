@@ -283,7 +283,7 @@ namespace AVIacquisition {
                 mytab.Text = "Snapshot " + api.GetSerialNumber(camera.getHandle())+ " " + image.ImageTiming.ToString();
                 mytab.Name = mytab.Text;
                 mytab.Controls.Add(image);
-                // A "Snapshot" text prefix is what lets closeTabTSMI_Click route this tab to
+                // The ImageDisplay it holds is what lets closeTabTSMI_Click route this tab to
                 // ImageClose.
                 mytab.ContextMenuStrip = PictureTabCM;
                 // The form widens only for the first output tab. The width is the tab control's X
@@ -311,9 +311,9 @@ namespace AVIacquisition {
                 // later actions fail in checkIfCamera instead of using a stale camera.
                 camera = null;
                 camListing.RefreshCameraList();
-                // Index 0 throws ArgumentOutOfRangeException if the combo is empty, and the
-                // generic catch reports it.
-                connectionCB.SelectedIndex = 0;
+                // The combo is refilled from the new list, as at start, so a camera plugged in
+                // since then appears; an empty list is reported there.
+                fillComboWithCameraList(ref connectionCB);
                 connectionCB_SelectedIndexChanged(this, new EventArgs());
             }
             catch (LucamException ex) {
@@ -454,8 +454,8 @@ namespace AVIacquisition {
                 isAviRecord = camera.IsStreamingAVI;
                 isStreaming = camera.IsStreamingVideo;
                 try {
-                    // The camera's current format is the base, so fields not edited here, such as
-                    // the binning flags when the box is unchecked, keep their current values.
+                    // The camera's current format is the base, so fields not edited here keep
+                    // their current values.
                     format = camera.frameFormat;
                     format.Width = Convert.ToInt32(WidthTB.Text);
                     format.Height = Convert.ToInt32(HeigthTB.Text);
@@ -469,31 +469,38 @@ namespace AVIacquisition {
                         format.FlagsX = LucamFrameFormatFlag.BINNING;
                         format.FlagsY = LucamFrameFormatFlag.BINNING;
                     }
+                    else {
+                        format.FlagsX = 0;
+                        format.FlagsY = 0;
+                    }
                 }
                 catch {
                     MessageBox.Show("Cannot read frame format", "Error: Reading format");
                     return;
                 }
 
+                if (isAviRecord) {
+                    MessageBox.Show("You are currently recording some video, please stop this process before changing camera properties", "Updating properties");
+                    return;
+                }
                 // The stream state was captured before the format was edited, so the stream is
                 // restarted below only if it was running.
                 if (isStreaming && !camera.VideoObject.VideoStreamStop()) {
                     MessageBox.Show("Cannot stop Stream", "Updating properties");
                     return;
                 }
-                if (isAviRecord) {
-                    MessageBox.Show("You are currently recording some video, please stop this process before changing camera properties", "Updating properties");
-                    return;
-                }
 
-                // The format is applied at the camera's current frame rate.
+                // The format is applied at the camera's current frame rate. A refused format
+                // leaves the running preview as it was.
                 if (!dll.LucamSetFormat(camera.getHandle(), ref format, api.GetFrameRate(camera.getHandle())))
                 {
                     MessageBox.Show("Cannot set the frame format", "Updating properties");
+                    if (isStreaming)
+                        camera.VideoObject.VideoStreamStart(true);
                     return;
                 }
-                // The restart reuses the "Preview while Capturing AVI" box as its argument.
-                if (isStreaming && !camera.VideoObject.VideoStreamStart(PreviewCB.Checked)) {
+                // The preview is restarted on screen, as the Preview button starts it.
+                if (isStreaming && !camera.VideoObject.VideoStreamStart(true)) {
                     MessageBox.Show("Cannot restart video stream", "Updating properties");
                     return;
                 }
@@ -564,11 +571,11 @@ namespace AVIacquisition {
                             preview.Size = new System.Drawing.Size(mytab.Height - myPadding.Horizontal, mytab.Height - myPadding.Vertical);
 				    }
 
-				    // For a portrait frame the preview keeps the tab width and grows in height.
-				    // For example, 480 x 640 gives a ratio of 0.75, so with a 723 px tab the
-				    // height is ceil(723 / 0.75) = 964.
+				    // For a portrait frame the preview keeps the tab height and narrows.
+				    // For example, 480 x 640 gives a ratio of 0.75, so with a 554 px tab the
+				    // width is ceil(554 * 0.75) = 416.
 				    if (formatratio < 1)
-                        preview.Size = new System.Drawing.Size(mytab.Width, Convert.ToInt32(Math.Ceiling(mytab.Width / formatratio)));
+                        preview.Size = new System.Drawing.Size((int)Math.Ceiling(mytab.Height*formatratio), mytab.Height);
 				    // For a landscape frame the preview keeps the tab height and grows in width.
 				    // For example, a ratio of 1.25 with a 554 px tab gives ceil(554 * 1.25) = 693.
 				    if (formatratio > 1)
@@ -612,9 +619,12 @@ namespace AVIacquisition {
                         }
 
                     }
-				    // The return value of the start call is not checked. The button has already
-				    // switched to "Sto&p".
-				    camera.VideoObject.VideoStreamStart(true);
+				    // The button has already switched to "Sto&p": a stream that does not start
+				    // runs the stop branch, which removes the tab again.
+				    if (!camera.VideoObject.VideoStreamStart(true)) {
+				        PreviewBtn_Click(this, null);
+				        throw new Exception("Cannot start video stream");
+				    }
                     // White balance is enabled only for colour cameras. Capture is enabled only
                     // while the preview runs.
                     WBBtn.Enabled = camera.isColor();
@@ -690,8 +700,7 @@ namespace AVIacquisition {
 
                 TabPage mytab = new TabPage();
                 mytab.Size = new System.Drawing.Size(723, 554);
-                // This tab title uses the camera handle, not the serial number. The "Capture"
-                // prefix is what closeTabTSMI_Click matches on.
+                // This tab title uses the camera handle, not the serial number.
                 mytab.Text = "Capture " + camera.getHandle() + " " + image.ImageTiming.ToString();// use time to send as string
                 mytab.Name = mytab.Text;
                 mytab.Controls.Add(image);
@@ -735,7 +744,7 @@ namespace AVIacquisition {
         private bool getFilename(ref string FileName, string DefaultFileName) {
             bool success = false;
             SaveFileDialog myFileDlg = new SaveFileDialog();
-            myFileDlg.InitialDirectory = "My Documents\\My Videos";
+            myFileDlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
             myFileDlg.SupportMultiDottedExtensions = true;
             myFileDlg.FileName = DefaultFileName;
             // An empty default falls back to the "*.lvi" pattern so the dialog opens filtered.
@@ -759,7 +768,7 @@ namespace AVIacquisition {
         private bool getOpenFilename(ref string FileName, string DefaultFileName) {
             bool success = false;
             OpenFileDialog myFileDlg = new OpenFileDialog();
-            myFileDlg.InitialDirectory = "My Documents\\My Videos";
+            myFileDlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
             myFileDlg.SupportMultiDottedExtensions = true;
             myFileDlg.FileName = DefaultFileName;
             if (string.IsNullOrEmpty(DefaultFileName))
@@ -816,9 +825,6 @@ namespace AVIacquisition {
                     return;
                 checkIfCamera();
                 var myframecount = 0;
-                // A capture time of -1 means record until stopped. Text that is not a number
-                // throws before any recording starts.
-                var time = Convert.ToSingle(timeTB.Text);
                 var framerate = api.GetFrameRate(camera.getHandle());
                 var exposure = api.GetProperty(camera.getHandle(), LucamProperty.EXPOSURE);
                 // The exposure property is divided by 1000 and then treated as seconds below, so
@@ -830,6 +836,9 @@ namespace AVIacquisition {
                     framerate = 1/exposure;
 
                 if (RecordBtn.Text == "Rec&ord") {
+                    // A capture time of -1 means record until stopped. Text that is not a number
+                    // throws before any recording starts; stopping does not read it.
+                    var time = Convert.ToSingle(timeTB.Text);
                     if (PreviewCB.Checked) {
                         TabPage mytab = new TabPage();
                         mytab.Size = new System.Drawing.Size(723, 554);
@@ -859,7 +868,7 @@ namespace AVIacquisition {
                         }
 
                         if (formatratio < 1)
-                            preview.Size = new System.Drawing.Size(mytab.Width, Convert.ToInt32(Math.Ceiling(mytab.Width/formatratio)));
+                            preview.Size = new System.Drawing.Size((int) Math.Ceiling(mytab.Height*formatratio), mytab.Height);
                         if (formatratio > 1)
                             preview.Size = new System.Drawing.Size((int) Math.Ceiling(mytab.Height*formatratio), mytab.Height);
                         // Assigned before the stream starts, so the camera can find its preview.
@@ -1096,7 +1105,7 @@ namespace AVIacquisition {
                     }
 
                     if (formatratio < 1)
-                        playback.Size = new System.Drawing.Size(mytab.Width, Convert.ToInt32(Math.Ceiling(mytab.Width / formatratio)));
+                        playback.Size = new System.Drawing.Size((int)Math.Ceiling(mytab.Height * formatratio), mytab.Height);
                     if (formatratio > 1)
                         playback.Size = new System.Drawing.Size((int)Math.Ceiling(mytab.Height * formatratio), mytab.Height);
                     mytab.Controls.Add(playback);
@@ -1105,13 +1114,15 @@ namespace AVIacquisition {
                     OutputControl.Visible = true;
                     Size = new System.Drawing.Size(OutputControl.Location.X + 12 + OutputControl.Width, Height);
                     OutputControl.SelectTab(mytab.Text);
-                    // If opening or playing fails, the tab stays open and the button stays on
-                    // "Play".
-                    if (!playback.AviOpenFile(FileTB.Text)) {
-                        return;
-                    }
-
-                    if (!playback.AviPlayBackPlay()) {
+                    // If opening or playing fails, the tab is removed again and the button stays
+                    // on "Play".
+                    if (!playback.AviOpenFile(FileTB.Text) || !playback.AviPlayBackPlay()) {
+                        playback.AviCloseFile();
+                        OutputControl.TabPages.Remove(mytab);
+                        if (OutputControl.TabCount == 0) {
+                            OutputControl.Visible = false;
+                            Size = new System.Drawing.Size(500, 626);
+                        }
                         return;
                     }
                     // While playing, the file box, connection and AVI recording controls are
@@ -1187,22 +1198,20 @@ namespace AVIacquisition {
         }
 
         /// <summary>
-        /// Routes the selected tab by substrings of its title. "Video", "AVI" and "Playback" call
-        /// the matching toggle handler, which removes the tab itself. "Capture" and "Snapshot" tabs
-        /// are closed here.
+        /// Routes the selected tab by the control it holds, since a playback title holds a file
+        /// path. Video, AVI and playback tabs call the matching toggle handler, which removes the
+        /// tab itself. Capture and snapshot tabs are closed here.
         /// </summary>
         private void closeTabTSMI_Click(object sender, EventArgs e) {
             if (OutputControl.TabCount == 0) return;
             TabPage currentTab = OutputControl.SelectedTab;
-            if (currentTab.Text.Contains("Video"))
+            if (currentTab.Controls[0] is VelriVex.VideoPreview)
                 PreviewBtn_Click(this, null);
-            if (currentTab.Text.Contains("AVI"))
+            if (currentTab.Controls[0] is VelriVex.AviPreview)
                 RecordBtn_Click(this, null);
-            if (currentTab.Text.Contains("Playback"))
+            if (currentTab.Controls[0] is VelriVex.AVIPlayBack)
                 PlayBtn_Click(this, null);
-            // The non-short-circuit | evaluates both Contains calls, which only affects evaluation
-            // order here.
-            if (currentTab.Text.Contains("Capture") | currentTab.Text.Contains("Snapshot")) {
+            if (currentTab.Controls[0] is VelriVex.ImageDisplay) {
                 // Images are found by the Name "Image" given when they were created.
                 Control[] control = currentTab.Controls.Find("Image", true);
                 VelriVex.ImageDisplay Pwnd = (VelriVex.ImageDisplay) control[0];

@@ -98,25 +98,34 @@ namespace AVIacquisition
 
         void PrintPoint(Object stateInfo)
         {
-            // The timer is stopped before the completion handler is posted, so later ticks do not
-            // post it again.
-            if(moi.ThreadState==ThreadState.Stopped)
+            // Ticks may overlap on pool threads. Under the lock, the first one to see the
+            // finished thread posts the completion handler and clears tcb, so later ticks, and
+            // ticks after the form closed, post nothing.
+            lock (this)
             {
-                tt.Change(Timeout.Infinite,Timeout.Infinite);
-                this.BeginInvoke(delHandler);
-                tt.Dispose();
-                tcb = null;
-                return;
+                if (tcb == null)
+                    return;
+                if(moi.ThreadState==ThreadState.Stopped)
+                {
+                    tt.Change(Timeout.Infinite,Timeout.Infinite);
+                    this.BeginInvoke(delHandler);
+                    tt.Dispose();
+                    tcb = null;
+                    return;
+                }
+                this.BeginInvoke(callHandle);
             }
-            this.BeginInvoke(callHandle);
          }
 
         private void ConvertingStatus_FormClosing(object sender, FormClosingEventArgs e)
         {
-            moi.Abort();
-            
-            tt.Dispose();
-            tcb = null;
+            lock (this)
+            {
+                moi.Abort();
+
+                tt.Dispose();
+                tcb = null;
+            }
         }
     }
 }

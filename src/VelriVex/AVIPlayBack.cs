@@ -157,7 +157,10 @@ namespace VelriVex
                     MessageBox.Show("Invalid AVI file", errorTitle);
                     return false;
                 }
-                //Update Display every 500ms, start in 100ms
+                //Update Display every 500ms, start in 100ms. A ticker left by an earlier play is
+                //disposed first.
+                if (tickerDisplay != null)
+                    tickerDisplay.Dispose();
                 tickerDisplay = new System.Threading.Timer(new System.Threading.TimerCallback(TimerMethod),null, 100, 500);
             }
             //Check if AVI file has a specific resolution
@@ -187,7 +190,7 @@ namespace VelriVex
             {
                 // Portrait frames are fitted to the content panel height. For example, 480x640
                 // gives a ratio of 0.75, so a 424 pixel high panel yields a width of 318.
-                VideoPanel.Size = new System.Drawing.Size((int)(toolStripContainer1.ContentPanel.Height * displayZoom), toolStripContainer1.Height);
+                VideoPanel.Size = new System.Drawing.Size((int)(toolStripContainer1.ContentPanel.Height * displayZoom), toolStripContainer1.ContentPanel.Height);
             }
             //If the width is bigger than the height
             if (displayZoom > 1)
@@ -206,8 +209,9 @@ namespace VelriVex
                 return false;
             }
 
-            //set play back flag as true.
+            //set play back flag as true; a resume ends the pause.
             isPlaying = true;
+            isPause = false;
             // isPlaying is what AviCloseFile checks to decide whether the stream must be stopped
             // before closing.
             return true;
@@ -239,9 +243,9 @@ namespace VelriVex
 
         public bool AviPlayBackStop()
         {
-            // The re-play timer is disposed before the handle check, so calling stop always ends
-            // frame stepping, even with no file open.
-            _rePlay.Dispose();
+            // The re-play timer is parked before the handle check, so calling stop always ends
+            // frame stepping, even with no file open, and FPS mode can start it again.
+            _rePlay.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             if (aviFileHandle == IntPtr.Zero)
             {
                 MessageBox.Show("Invalid AVI file", errorTitle);
@@ -541,15 +545,18 @@ namespace VelriVex
                 // drawing from a closed file.
                 AviPlayBackStop();
             }
-            // The status ticker is disposed before the close call so its callback no longer
-            // queries this handle.
-            tickerDisplay.Dispose();
+            // The status ticker, made by the first play, is disposed before the close call so its
+            // callback no longer queries this handle.
+            if (tickerDisplay != null)
+                tickerDisplay.Dispose();
             if (!dll.LucamPreviewAVIClose(aviFileHandle))
             {
                 MessageBox.Show("Was not able to close file.", errorTitle);
                 return false;
             }
-            
+            // The closed handle is forgotten, along with any pause, so a later open starts afresh.
+            aviFileHandle = IntPtr.Zero;
+            isPause = false;
 
             return true;
         }
@@ -589,9 +596,18 @@ namespace VelriVex
         private void SetTimePosBtn_Click(object sender, EventArgs e)
         {
             // Microseconds are folded into milliseconds by integer division, so 1500 us adds 1 ms
-            // and anything below a millisecond is lost. Convert.ToInt32 throws if any box holds
-            // text that is not a whole number.
-            TimeSpan ts = new TimeSpan(0, 0, Convert.ToInt32(MinTB.Text), Convert.ToInt32(SecTB.Text), (Convert.ToInt32(MsTB.Text) + Convert.ToInt32(UsTB.Text) / 1000));
+            // and anything below a millisecond is lost. A box that does not hold a whole number
+            // is reported and nothing is sought.
+            TimeSpan ts;
+            try
+            {
+                ts = new TimeSpan(0, 0, Convert.ToInt32(MinTB.Text), Convert.ToInt32(SecTB.Text), (Convert.ToInt32(MsTB.Text) + Convert.ToInt32(UsTB.Text) / 1000));
+            }
+            catch
+            {
+                MessageBox.Show("The time position is not valid.", errorTitle);
+                return;
+            }
             AviSetPlayBackPosition(ts);
         }
 
@@ -669,8 +685,10 @@ namespace VelriVex
             // paused.
             if (CBFps.Checked)
             {
-                //calculate the delay in ms for the set FPS
-                double fpsdelay = 1 / Convert.ToDouble(TBFps.Text) * 1000;
+                //calculate the delay in ms for the set FPS. A rate that is not a number above
+                //zero gives none, and stepping waits for a valid rate entered in the box.
+                double fps;
+                double fpsdelay = double.TryParse(TBFps.Text, out fps) && fps > 0 ? 1 / fps * 1000 : 0;
 
                 //Save current playback position
                 _rePlayPos = (int)UDFrame.Value;
@@ -694,7 +712,10 @@ namespace VelriVex
                 _fpsHandler = new refreshFPS(DisplayFrame);
 
                 //update the timer
-                _rePlay.Change(0, Convert.ToInt32(Math.Round(fpsdelay)));
+                if (fpsdelay > 0)
+                    _rePlay.Change(0, Convert.ToInt32(Math.Round(fpsdelay)));
+                else
+                    MessageBox.Show("The FPS value is not valid.", errorTitle);
             }
             else
             { 
@@ -764,8 +785,16 @@ namespace VelriVex
         {
             if (e.KeyCode == Keys.Return)
             {
+                // A rate that is not a number above zero is reported, and the stepping goes on
+                // at the rate it had.
+                double fps;
+                if (!double.TryParse(TBFps.Text, out fps) || fps <= 0)
+                {
+                    MessageBox.Show("The FPS value is not valid.", errorTitle);
+                    return;
+                }
                 _rePlay.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
-                double fpsdelay = 1 / Convert.ToDouble(TBFps.Text) * 1000;
+                double fpsdelay = 1 / fps * 1000;
                 // A due time of 0 makes the first step happen at once at the new rate.
                 _rePlay.Change(0, Convert.ToInt32(Math.Round(fpsdelay)));
             }

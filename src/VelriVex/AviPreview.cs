@@ -9,8 +9,8 @@ namespace VelriVex
 
         
         /// <summary>
-        /// Written on the camera's callback thread and read on the UI thread. Only the constructor
-        /// zeroes it, so a new recording keeps counting from the previous total.
+        /// Written on the camera's callback thread and read on the UI thread. Each new recording
+        /// counts from zero; a resume goes on from the total held at pause.
         /// </summary>
         int counterFrame;
         /// <summary>
@@ -34,8 +34,8 @@ namespace VelriVex
         Lumenera.USB.dll.LucamStreamingCallback _callbackStreamOnly;
 
         /// <summary>
-        /// When true, AviStreamStart resumes: it keeps the file name, stopwatch and stop target,
-        /// and skips the already-streaming checks.
+        /// When true, AviStreamStart resumes: it keeps the file name, stopwatch, stop target and
+        /// callback, and skips the already-streaming checks.
         /// </summary>
         bool isVideoPause;
         string openFileName;
@@ -179,6 +179,8 @@ namespace VelriVex
             sw.Stop();
 
             cam.IsStreamingAVI = false;
+            // A stopped recording is over, so the next start opens a new file even after a pause.
+            isVideoPause = false;
 
             return true;
         }
@@ -209,6 +211,7 @@ namespace VelriVex
                 openFileName = file;
                 sw = new System.Diagnostics.Stopwatch();
                 ts = new System.TimeSpan();
+                counterFrame = 0;
 
                 // Disarms a stop target left by an earlier frame-limited start.
                 UseDelegateHandler = false;
@@ -246,35 +249,47 @@ namespace VelriVex
 
 
                 // The callback is registered before the stream starts, so counting begins with the
-                // first frame.
-                callbackHandler = new Lumenera.USB.dll.LucamRgbPreviewCallback(PreviewCallback);
-                callbackId = Lumenera.USB.dll.LucamAddRgbPreviewCallback(cam.getHandle(),
-                    callbackHandler, IntPtr.Zero, pixelformat);
-                if (callbackId == -1)
+                // first frame. A resume keeps the one registered at the first start.
+                if (!isVideoPause)
                 {
-                    MessageBox.Show("Cannot add RGB callback", errorTitle);
-                    return false;
+                    callbackHandler = new Lumenera.USB.dll.LucamRgbPreviewCallback(PreviewCallback);
+                    callbackId = Lumenera.USB.dll.LucamAddRgbPreviewCallback(cam.getHandle(),
+                        callbackHandler, IntPtr.Zero, pixelformat);
+                    if (callbackId == -1)
+                    {
+                        MessageBox.Show("Cannot add RGB callback", errorTitle);
+                        return false;
+                    }
                 }
 
                 if (!Lumenera.USB.dll.LucamStreamVideoControlAVI(cam.getHandle(), Lumenera.USB.dll.LucamStreamMode.START_DISPLAY, openFileName, (int)VideoPanel.Handle))
                 {
+                    if (!isVideoPause)
+                        Lumenera.USB.dll.LucamRemoveRgbPreviewCallback(cam.getHandle(), callbackId);
+                    MessageBox.Show("Cannot start AVI Recording stream", errorTitle);
                     return false;
                 }
             }
             else
             {
-                _callbackStreamOnly = new Lumenera.USB.dll.LucamStreamingCallback(StreamCallback);
-                callbackId = Lumenera.USB.dll.LucamAddStreamingCallback(cam.getHandle(),
-                    _callbackStreamOnly, IntPtr.Zero);
-
-                if (callbackId == -1)
+                if (!isVideoPause)
                 {
-                    MessageBox.Show("Cannot add stream callback", errorTitle);
-                    return false;
+                    _callbackStreamOnly = new Lumenera.USB.dll.LucamStreamingCallback(StreamCallback);
+                    callbackId = Lumenera.USB.dll.LucamAddStreamingCallback(cam.getHandle(),
+                        _callbackStreamOnly, IntPtr.Zero);
+
+                    if (callbackId == -1)
+                    {
+                        MessageBox.Show("Cannot add stream callback", errorTitle);
+                        return false;
+                    }
                 }
 
                 if (!Lumenera.USB.dll.LucamStreamVideoControlAVI(cam.getHandle(), Lumenera.USB.dll.LucamStreamMode.START_STREAMING, openFileName, 0))
                 {
+                    if (!isVideoPause)
+                        Lumenera.USB.dll.LucamRemoveStreamingCallback(cam.getHandle(), callbackId);
+                    MessageBox.Show("Cannot start AVI Recording stream", errorTitle);
                     return false;
                 }
 
@@ -315,6 +330,7 @@ namespace VelriVex
                 openFileName = file;
                 sw = new System.Diagnostics.Stopwatch();
                 ts = new System.TimeSpan();
+                counterFrame = 0;
 
                 delHandler = handler;
                 UseDelegateHandler = true;
@@ -349,34 +365,46 @@ namespace VelriVex
                 }
 
 
-                callbackHandler = new Lumenera.USB.dll.LucamRgbPreviewCallback(PreviewCallback);
-                callbackId = Lumenera.USB.dll.LucamAddRgbPreviewCallback(cam.getHandle(),
-                    callbackHandler, IntPtr.Zero, pixelformat);
-                if (callbackId == -1)
+                if (!isVideoPause)
                 {
-                    MessageBox.Show("Cannot add RGB callback", errorTitle);
-                    return false;
+                    callbackHandler = new Lumenera.USB.dll.LucamRgbPreviewCallback(PreviewCallback);
+                    callbackId = Lumenera.USB.dll.LucamAddRgbPreviewCallback(cam.getHandle(),
+                        callbackHandler, IntPtr.Zero, pixelformat);
+                    if (callbackId == -1)
+                    {
+                        MessageBox.Show("Cannot add RGB callback", errorTitle);
+                        return false;
+                    }
                 }
 
                 if (!Lumenera.USB.dll.LucamStreamVideoControlAVI(cam.getHandle(), Lumenera.USB.dll.LucamStreamMode.START_DISPLAY, openFileName, (int)VideoPanel.Handle))
                 {
+                    if (!isVideoPause)
+                        Lumenera.USB.dll.LucamRemoveRgbPreviewCallback(cam.getHandle(), callbackId);
+                    MessageBox.Show("Cannot start AVI Recording stream", errorTitle);
                     return false;
                 }
             }
             else
             {
-                _callbackStreamOnly = new Lumenera.USB.dll.LucamStreamingCallback(StreamCallback);
-                callbackId = Lumenera.USB.dll.LucamAddStreamingCallback(cam.getHandle(),
-                    _callbackStreamOnly, IntPtr.Zero);
-
-                if (callbackId == -1)
+                if (!isVideoPause)
                 {
-                    MessageBox.Show("Cannot add stream callback", errorTitle);
-                    return false;
+                    _callbackStreamOnly = new Lumenera.USB.dll.LucamStreamingCallback(StreamCallback);
+                    callbackId = Lumenera.USB.dll.LucamAddStreamingCallback(cam.getHandle(),
+                        _callbackStreamOnly, IntPtr.Zero);
+
+                    if (callbackId == -1)
+                    {
+                        MessageBox.Show("Cannot add stream callback", errorTitle);
+                        return false;
+                    }
                 }
 
                 if (!Lumenera.USB.dll.LucamStreamVideoControlAVI(cam.getHandle(), Lumenera.USB.dll.LucamStreamMode.START_STREAMING, openFileName, (int)VideoPanel.Handle))
                 {
+                    if (!isVideoPause)
+                        Lumenera.USB.dll.LucamRemoveStreamingCallback(cam.getHandle(), callbackId);
+                    MessageBox.Show("Cannot start AVI Recording stream", errorTitle);
                     return false;
                 }
 

@@ -120,6 +120,8 @@ namespace VelriVex
 
             }
 
+            // The image this one replaces is released first.
+            if (myImage != null) myImage.Dispose();
             if (ff.PixelFormat == Lumenera.USB.dll.LucamPixelFormat.Y8)
             {
                 myImage = new Bitmap(ff.Width / ff.SubSampleX, ff.Height / ff.SubSampleY, PixelFormat.Format24bppRgb);
@@ -132,13 +134,16 @@ namespace VelriVex
             BitmapData bmpdata = new BitmapData();
             Rectangle myRect = new Rectangle(0, 0, ff.Width / ff.SubSampleX, ff.Height / ff.SubSampleY);
             bmpdata = myImage.LockBits(myRect, ImageLockMode.ReadWrite, myImage.PixelFormat, bmpdata);
-            // Copies rgbbytes contiguous bytes to Scan0, row by row from the top.
-            Marshal.Copy(rgbImage, 0, bmpdata.Scan0, rgbbytes);
+            // Copies the rows one by one from the top, each to the start of its padded bitmap row.
+            for (int row = 0; row < myRect.Height; row++)
+                Marshal.Copy(rgbImage, row * (rgbbytes / myRect.Height), bmpdata.Scan0 + row * bmpdata.Stride, rgbbytes / myRect.Height);
             myImage.UnlockBits(bmpdata);
 
             // Rotate180FlipX has the same result as a vertical flip.
             myImage.RotateFlip(RotateFlipType.Rotate180FlipX);
             imagePanel.Image = myImage;
+            // A new image has not been saved yet.
+            imageSave = false;
 
             return true;
         }
@@ -184,6 +189,7 @@ namespace VelriVex
 
             }
 
+            if (myImage != null) myImage.Dispose();
             if (snap.Format.PixelFormat == Lumenera.USB.dll.LucamPixelFormat.Y8)
             {
                 myImage = new Bitmap(snap.Format.Width / snap.Format.SubSampleX, snap.Format.Height / snap.Format.SubSampleY, PixelFormat.Format24bppRgb);
@@ -196,11 +202,14 @@ namespace VelriVex
             BitmapData bmpdata = new BitmapData();
             Rectangle myRect = new Rectangle(0, 0, snap.Format.Width / snap.Format.SubSampleX, snap.Format.Height / snap.Format.SubSampleY);
             bmpdata = myImage.LockBits(myRect, ImageLockMode.ReadWrite, myImage.PixelFormat, bmpdata);
-            Marshal.Copy(rgbImage, 0, bmpdata.Scan0, rgbbytes);
+            for (int row = 0; row < myRect.Height; row++)
+                Marshal.Copy(rgbImage, row * (rgbbytes / myRect.Height), bmpdata.Scan0 + row * bmpdata.Stride, rgbbytes / myRect.Height);
             myImage.UnlockBits(bmpdata);
 
             myImage.RotateFlip(RotateFlipType.Rotate180FlipX);
             imagePanel.Image = myImage;
+            // A new image has not been saved yet.
+            imageSave = false;
 
             return true;
         }
@@ -222,8 +231,7 @@ namespace VelriVex
         private void saveImageToFile(object sender, EventArgs e)
         {
             SaveFileDialog myDialog = new SaveFileDialog();
-            // A relative path, so it resolves against the current working directory.
-            myDialog.InitialDirectory =	"My Documents\\My Pictures";
+            myDialog.InitialDirectory =	Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
             myDialog.SupportMultiDottedExtensions = true;
             myDialog.DefaultExt = ".bmp";
             myDialog.AddExtension = true;
@@ -271,7 +279,7 @@ namespace VelriVex
                                 // Adds .raw only when the name has no dot at all.
                                 if (!filename.Contains(".")) filename += ".raw";
                                 FileInfo fi = new FileInfo(filename);
-                                BinaryWriter w = new BinaryWriter(fi.OpenWrite());
+                                BinaryWriter w = new BinaryWriter(fi.Create());
                                 // Writes the unconverted sensor bytes with no header, so width,
                                 // height and pixel format are not stored in the file.
                                 w.Write(pdata);
@@ -304,7 +312,7 @@ namespace VelriVex
                                 string filename = myDialog.FileName;
                                 if (!filename.Contains(".")) filename += ".raw";
                                 FileInfo fi = new FileInfo(filename);
-                                BinaryWriter w = new BinaryWriter(fi.OpenWrite());
+                                BinaryWriter w = new BinaryWriter(fi.Create());
                                 w.Write(pdata);
                                 w.Close();
                                 break;

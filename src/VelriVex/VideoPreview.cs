@@ -210,6 +210,9 @@ namespace VelriVex
 
                 if (!Lumenera.USB.dll.LucamStreamVideoControl(cam.getHandle(), Lumenera.USB.dll.LucamStreamMode.StartDisplay, VideoPanel.Handle.ToInt32()))
                 {
+                    // A callback registered above is removed again, so a retry adds only one.
+                    if (!isVideoPause)
+                        Lumenera.USB.dll.LucamRemoveRgbPreviewCallback(cam.getHandle(), callbackId);
                     return false;
                 }
             }
@@ -219,13 +222,16 @@ namespace VelriVex
                 // running with nothing drawn.
                 if (! Lumenera.USB.dll.LucamStreamVideoControl(cam.getHandle(), Lumenera.USB.dll.LucamStreamMode.Start, VideoPanel.Handle.ToInt32()))
                 {
+                    if (!isVideoPause)
+                        Lumenera.USB.dll.LucamRemoveRgbPreviewCallback(cam.getHandle(), callbackId);
                     return false;
                 }
             }
-            // Both flags are set only after the stream call succeeds, so a failed start leaves the
-            // state unchanged.
+            // The flags are set only after the stream call succeeds, so a failed start leaves the
+            // state unchanged; a resume ends the pause.
             isUsingVideoWindow = showVideo;
             cam.IsStreamingVideo = true;
+            isVideoPause = false;
             return true;
         }
 
@@ -245,6 +251,8 @@ namespace VelriVex
             }
 
             cam.IsStreamingVideo = false;
+            // A stopped stream is not paused, so the next start registers a new callback.
+            isVideoPause = false;
 
             // The callback is removed only after the stream has stopped. Its return value is not
             // checked.
@@ -267,6 +275,8 @@ namespace VelriVex
             {
                 return false;
             }
+            // The callback stays registered, and the next start resumes the stream.
+            isVideoPause = true;
             return true;
         }
 

@@ -15,7 +15,7 @@ namespace AVIacquisition.Tests
 {
     /// <summary>
     /// The program's main window as Program.Main creates it, shown and driven on the test's
-    /// thread. Message boxes are read and closed as they open; other dialogs go to OnDialog.
+    /// thread. Message boxes are read and answered as they open; other dialogs go to OnDialog.
     /// </summary>
     sealed class AppWindow : IDisposable
     {
@@ -64,28 +64,44 @@ namespace AVIacquisition.Tests
             }
         }
 
+        /// <summary>
+        /// Message boxes are answered at once. The other dialogs go to OnDialog after the tick, so
+        /// that the watcher still ticks in a box that answering them opens; OnDialog itself is
+        /// not entered twice.
+        /// </summary>
         void Watch(object sender, EventArgs e)
         {
-            if (watching)
-                return;
-            watching = true;
-            try
+            List<Form> dialogs = new List<Form>();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (f.GetType().Name == "MessageBoxForm")
                 {
-                    if (f.GetType().Name == "MessageBoxForm")
+                    if (f.DialogResult == DialogResult.None)
                     {
                         Messages.Add((string)Field(f, "msgbox_text"));
-                        f.Close();
+                        // Answered OK, which also confirms an overwrite.
+                        f.DialogResult = DialogResult.OK;
                     }
-                    else if (f != Form && f.Visible && OnDialog != null)
-                        OnDialog(f);
                 }
+                else if (f != Form && f.Visible)
+                    dialogs.Add(f);
             }
-            finally
+            if (watching || dialogs.Count == 0 || OnDialog == null)
+                return;
+            watching = true;
+            Form.BeginInvoke((MethodInvoker)delegate
             {
-                watching = false;
-            }
+                try
+                {
+                    foreach (Form f in dialogs)
+                        if (f.Visible && OnDialog != null)
+                            OnDialog(f);
+                }
+                finally
+                {
+                    watching = false;
+                }
+            });
         }
 
         public void Dispose()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Lumenera.USB;
 using Xunit;
@@ -151,6 +152,10 @@ namespace AVIacquisition.Tests
                 NumericUpDown frame = AppWindow.Find<NumericUpDown>(player, "UDFrame");
                 frame.Value = 3;
                 Assert.True(AppWindow.WaitFor(() => AppWindow.Status(player, "FrameStatusLabel") == "Current Frame:0003"));
+                // A box that holds no number is reported.
+                AppWindow.Find<TextBox>(player, "SecTB").Text = "";
+                AppWindow.Find<Button>(player, "SetTimePosBtn").PerformClick();
+                Assert.Equal(new[] { "The time position is not valid." }, app.Messages);
                 AppWindow.Find<TextBox>(player, "SecTB").Text = "1";
                 AppWindow.Find<TextBox>(player, "MsTB").Text = "100";
                 AppWindow.Find<Button>(player, "SetTimePosBtn").PerformClick();
@@ -176,18 +181,79 @@ namespace AVIacquisition.Tests
                     looped |= frame.Value < previous;
                     highest = Math.Max(highest, previous = frame.Value);
                 };
-                AppWindow.Find<TextBox>(player, "TBFps").Text = "10";
+                // A rate of zero, or no number, is reported and steps nothing.
+                TextBox fps = AppWindow.Find<TextBox>(player, "TBFps");
+                CheckBox fpsMode = AppWindow.Find<CheckBox>(player, "CBFps");
+                app.Messages.Clear();
+                fps.Text = "0";
+                fpsMode.Checked = true;
+                AppWindow.Pump(300);
+                Assert.Equal(0, highest);
+                fpsMode.Checked = false;
+                fps.Text = "10";
                 AppWindow.Find<CheckBox>(player, "CBLoop").Checked = true;
-                AppWindow.Find<CheckBox>(player, "CBFps").Checked = true;
+                fpsMode.Checked = true;
                 Assert.False(AppWindow.Find<Button>(player, "PauseBtn").Visible);
                 // Steps up to the last frames, then loops back to the first.
                 Assert.True(AppWindow.WaitFor(() => looped));
                 Assert.InRange(highest, frames - 3, frames - 1);
+                fps.Text = "x";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fps, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal(new[] { "The FPS value is not valid.", "The FPS value is not valid." }, app.Messages);
 
                 app.Click("PlayBtn");
                 Assert.Equal(0, app.Output.TabCount);
                 Assert.Equal("Play", app.Find<Button>("PlayBtn").Text);
                 Assert.True(app.Find<GroupBox>("AviPropertiesGB").Enabled);
+
+                // Closing the tab of a file whose path names Video and AVI closes the playback
+                // alone.
+                string folder = Path.Combine(app.Folder, "Video AVI");
+                Directory.CreateDirectory(folder);
+                File.Copy(raw, Path.Combine(folder, "take.lvi"));
+                app.Box("FileTB").Text = Path.Combine(folder, "take.lvi");
+                app.Click("PlayBtn");
+                app.CloseSelectedTab();
+                Assert.Equal(0, app.Output.TabCount);
+                Assert.False(app.Camera.IsStreaming);
+                Assert.Equal("Play", app.Find<Button>("PlayBtn").Text);
+            }
+        }
+
+        [Fact]
+        public void APlayerClosesReopensAndStepsAgain()
+        {
+            using (AppWindow app = new AppWindow())
+            using (Form host = new Form())
+            {
+                string raw = RecordFor(app, "1");
+                VelriVex.AVIPlayBack player = new VelriVex.AVIPlayBack(app.Camera);
+                host.Controls.Add(player);
+                host.Show();
+                // A file closed without playing, and closed again.
+                Assert.True(player.AviOpenFile(raw));
+                Assert.True(player.AviCloseFile());
+                Assert.True(player.AviCloseFile());
+
+                // Paused, resumed and closed: a file opened anew plays with its status shown.
+                Assert.True(player.AviOpenFile(raw));
+                Assert.True(player.AviPlayBackPlay());
+                Assert.True(player.AviPlayBackPause());
+                Assert.True(player.AviPlayBackPlay());
+                Assert.True(player.AviCloseFile());
+                Assert.True(player.AviOpenFile(raw));
+                Assert.True(player.AviPlayBackPlay());
+                ((ToolStripItem)AppWindow.Field(player, "FrameStatusLabel")).Text = "frame";
+                Assert.True(AppWindow.WaitFor(() => AppWindow.Status(player, "FrameStatusLabel") != "frame"));
+
+                // Stopped, then stepped at a frame rate.
+                Assert.True(player.AviPlayBackStop());
+                AppWindow.Find<CheckBox>(player, "CBFps").Checked = true;
+                Assert.True(AppWindow.WaitFor(() => AppWindow.Find<NumericUpDown>(player, "UDFrame").Value >= 2));
+                Assert.True(player.AviPlayBackStop());
+                Assert.True(player.AviCloseFile());
+                AppWindow.Pump(600);
+                Assert.Empty(app.Messages);
             }
         }
     }

@@ -39,10 +39,16 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                app.Find<ComboBox>("connectionCB").SelectedIndex = 1;
+                ComboBox combo = app.Find<ComboBox>("connectionCB");
+                combo.SelectedIndex = 1;
                 IntPtr before = app.Camera.getHandle();
+                // The list is filled anew: an emptied combo gets every camera back.
+                combo.Items.Clear();
+                app.Messages.Clear();
                 app.Click("ConnectionBtn");
-                Assert.Equal(0, app.Find<ComboBox>("connectionCB").SelectedIndex);
+                Assert.Equal(new[] { ColorName, MonoName }, combo.Items.Cast<string>());
+                Assert.Empty(app.Messages);
+                Assert.Equal(0, combo.SelectedIndex);
                 Assert.Equal("30551", app.Camera.getSerialNumber());
                 Assert.NotEqual(before, app.Camera.getHandle());
                 Assert.False(api.IsCameraValid(before));
@@ -98,6 +104,11 @@ namespace AVIacquisition.Tests
                 Assert.Equal(10f, api.GetProperty(app.Camera.getHandle(), dll.LucamProperty.EXPOSURE));
                 Assert.Equal("2", app.Box("FactorTB").Text);
                 Assert.True(app.Find<CheckBox>("BinnedCB").Checked);
+
+                app.Find<CheckBox>("BinnedCB").Checked = false;
+                app.Click("UpdateBtn");
+                Assert.Equal((dll.LucamFrameFormatFlag)0, api.GetFormat(app.Camera.getHandle()).FlagsX);
+                Assert.False(app.Find<CheckBox>("BinnedCB").Checked);
             }
         }
 
@@ -106,6 +117,8 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
+                // The preview is restarted on screen whatever "Preview while Capturing AVI" says.
+                app.Find<CheckBox>("PreviewCB").Checked = false;
                 app.Click("PreviewBtn");
                 app.Box("WidthTB").Text = "640";
                 app.Box("HeigthTB").Text = "480";
@@ -115,11 +128,17 @@ namespace AVIacquisition.Tests
                 Assert.Equal(640, api.GetFormat(app.Camera.getHandle()).Width);
                 byte[] frame = new byte[640 * 480];
                 Assert.True(dll.LucamTakeVideo(app.Camera.getHandle(), 1, frame));
+                PictureBox panel = AppWindow.Find<PictureBox>(app.Output.SelectedTab, "VideoPanel");
+                AppWindow.Pump(200);
+                Image shown = panel.BackgroundImage;
+                Assert.True(AppWindow.WaitFor(() => panel.BackgroundImage != shown));
 
                 app.Box("WidthTB").Text = "wide";
                 app.Click("UpdateBtn");
                 app.Box("WidthTB").Text = "1000";
                 app.Click("UpdateBtn");
+                // A refused format leaves the preview running.
+                Assert.True(dll.LucamTakeVideo(app.Camera.getHandle(), 1, frame));
                 app.Box("WidthTB").Text = "640";
                 app.Box("ExposureTB").Text = "-1";
                 app.Click("UpdateBtn");
@@ -144,6 +163,14 @@ namespace AVIacquisition.Tests
                 Assert.True(AppWindow.WaitFor(() => int.Parse(AppWindow.Status(preview, "FrameCounterLabel")) >= 6));
                 Bitmap later = new Bitmap(panel.BackgroundImage);
                 Assert.NotEqual(AppWindow.Mean(first, 0, 10)[1], AppWindow.Mean(later, 0, 10)[1]);
+
+                // A paused stream starts again.
+                VelriVex.VideoPreview video = (VelriVex.VideoPreview)preview;
+                Assert.True(video.VideoStreamPause());
+                AppWindow.Pump(300);
+                int paused = int.Parse(AppWindow.Status(preview, "FrameCounterLabel"));
+                Assert.True(video.VideoStreamStart(true));
+                Assert.True(AppWindow.WaitFor(() => int.Parse(AppWindow.Status(preview, "FrameCounterLabel")) >= paused + 3));
                 Assert.True(app.Find<Button>("WBBtn").Enabled);
                 Assert.True(app.Find<Button>("CaptureBtn").Enabled);
 
@@ -357,6 +384,27 @@ namespace AVIacquisition.Tests
                 Assert.Equal(0, app.Output.TabCount);
                 using (Image saved = Image.FromFile(file))
                     Assert.Equal(new Size(800, 600), saved.Size);
+
+                // Raw data saved over a longer file replaces it whole.
+                string raw = Path.Combine(app.Folder, "still.raw");
+                File.WriteAllBytes(raw, new byte[800 * 600 + 1000]);
+                app.OnDialog = f => AppWindow.ChooseFile(f, raw, 5);
+                app.Click("SnapshotBtn");
+                app.CloseSelectedTab();
+                Assert.Equal(800 * 600, new FileInfo(raw).Length);
+
+                // An image taken after a save is offered for saving again.
+                int dialogs = 0;
+                app.OnDialog = f => AppWindow.ChooseFile(f, Path.Combine(app.Folder, "again" + dialogs + ".png"), 4) && ++dialogs > 0;
+                app.Click("PreviewBtn");
+                VelriVex.ImageDisplay image = new VelriVex.ImageDisplay(app.Camera);
+                dll.LucamConversion conversion = new dll.LucamConversion(dll.LucamDemosaicMethod.HIGHER_QUALITY, dll.LucamCorrectionMatrix.FLUORESCENT);
+                Assert.True(image.ImageCapture(ref conversion));
+                image.SaveImage();
+                Assert.True(image.ImageCapture(ref conversion));
+                image.ImageClose();
+                Assert.Equal(2, dialogs);
+                app.Click("PreviewBtn");
             }
         }
 

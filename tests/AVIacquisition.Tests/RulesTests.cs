@@ -70,7 +70,7 @@ namespace AVIacquisition.Tests
         }
 
         [Fact]
-        public void PausedRecordingResumesIntoTheSameFile()
+        public void PausedRecordingResumesIntoTheSameFileAndAStopStartsAfresh()
         {
             using (AppWindow app = new AppWindow())
             {
@@ -87,8 +87,26 @@ namespace AVIacquisition.Tests
                 Assert.True(AppWindow.WaitFor(() => preview.FrameCounter >= paused + 5));
                 app.Click("RecordBtn");
                 float rate;
-                Assert.True(AviJobsTests.Read(raw, out rate)[0] >= paused + 3);
+                long frames = AviJobsTests.Read(raw, out rate)[0];
+                Assert.True(frames >= paused + 3);
+                Assert.Equal(frames, preview.FrameCounter);
                 Assert.False(File.Exists("ignored.lvi"));
+
+                // Paused and stopped, the recorder starts a new file, counting from zero to its
+                // frame limit.
+                string second = Path.Combine(app.Folder, "second.lvi");
+                Assert.True(preview.AviStreamStart(raw));
+                Assert.True(AppWindow.WaitFor(() => preview.FrameCounter >= 10));
+                Assert.True(preview.AviStreamPause());
+                Assert.True(preview.AviStreamStop());
+                frames = AviJobsTests.Read(raw, out rate)[0];
+                int finishedAt = 0;
+                Assert.True(preview.AviStreamStart(second, (MethodInvoker)delegate { finishedAt = preview.FrameCounter; }, 5));
+                Assert.True(AppWindow.WaitFor(() => finishedAt > 0));
+                Assert.True(preview.AviStreamStop());
+                Assert.InRange(finishedAt, 6, 8);
+                Assert.Equal(frames, AviJobsTests.Read(raw, out rate)[0]);
+                Assert.Equal(preview.FrameCounter, AviJobsTests.Read(second, out rate)[0]);
             }
         }
 
@@ -122,12 +140,13 @@ namespace AVIacquisition.Tests
                 app.Box("FileTB").Text = Path.Combine(app.Folder, "none.lvi");
                 app.Click("PlayBtn");
                 Assert.Equal("Play", app.Find<Button>("PlayBtn").Text);
+                Assert.Equal(0, app.Output.TabCount);
 
                 app.Box("RawFileNameTB").Text = Path.Combine(app.Folder, "none.lvi");
                 app.Click("ConvertBtn");
                 Assert.True(AppWindow.WaitFor(() => app.Find<Button>("ConvertBtn").Text == "Convert"));
                 Assert.False(Application.OpenForms.OfType<ConvertingStatus>().Any());
-                Assert.Equal(new[] { "Was not able to open selected file.", "The RAW file is invalid" }, app.Messages);
+                Assert.Equal(new[] { "Cannot start AVI Recording stream", "Was not able to open selected file.", "The RAW file is invalid" }, app.Messages);
             }
         }
 
