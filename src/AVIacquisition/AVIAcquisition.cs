@@ -19,16 +19,16 @@ namespace AVIacquisition {
         private readonly CamManager camListing = new CamManager();
 
         private readonly ArrayList listing;
-        private LucamConversion convertionSnapshot;
-        private LucamConversion convertionVideo;
+        private LucamConversion conversionSnapshot;
+        private LucamConversion conversionVideo;
 
         private ConvertingStatus convertBox;
         private CamObject camera;
         private IContainer components;
         private TabControl CameraControl;
         private TabPage Cam1TP;
-        private GroupBox FrameMinCB;
-        private Label FrameMinLabel;
+        private GroupBox CameraPropertiesGB;
+        private Label CameraPropertiesLabel;
         private GroupBox FrameFormatGB;
         private CheckBox BinnedCB;
         private Label label6;
@@ -37,7 +37,7 @@ namespace AVIacquisition {
         private Label label3;
         private Label label2;
         private TextBox XTB;
-        private TextBox HeigthTB;
+        private TextBox HeightTB;
         private TextBox YTB;
         private TextBox FactorTB;
         private TextBox WidthTB;
@@ -76,7 +76,7 @@ namespace AVIacquisition {
         private GroupBox CCMGB;
         private Label ccmLabel;
         private CheckBox SnapshotCB;
-        private CheckBox AviTB;
+        private CheckBox AviCB;
         private CheckBox VideoCB;
         private Label label14;
         private TextBox C12TB;
@@ -92,7 +92,7 @@ namespace AVIacquisition {
         private RadioButton FluoRB;
         private RadioButton IncRB;
         private RadioButton DayRB;
-        private RadioButton ZenonRB;
+        private RadioButton XenonRB;
         private RadioButton IdentityRB;
         private RadioButton CustomRB;
         private RadioButton NoneRB;
@@ -137,7 +137,7 @@ namespace AVIacquisition {
             CCMGB.Enabled = false;
             PlaybackGB.Enabled = false;
             AviPropertiesGB.Enabled = false;
-            FrameMinCB.Enabled = false;
+            CameraPropertiesGB.Enabled = false;
         }
 
         private void button1_Click(object sender, EventArgs e) {
@@ -156,7 +156,7 @@ namespace AVIacquisition {
         private void connection1_Load(object sender, EventArgs e) {
         }
 
-        private void FrameMinCB_Enter(object sender, EventArgs e) {
+        private void CameraPropertiesGB_Enter(object sender, EventArgs e) {
         }
 
         private void VersionBtn_Click(object sender, EventArgs e) {
@@ -177,7 +177,7 @@ namespace AVIacquisition {
             adialog.ShowDialog();
         }
 
-        private void tabPage2_Click(object sender, EventArgs e) {
+        private void Cam1TP_Click(object sender, EventArgs e) {
         }
 
         // Snapshoot 
@@ -240,7 +240,7 @@ namespace AVIacquisition {
                
                 // Fluorescent is the conversion matrix whenever the "Snap" box is unchecked. The
                 // radio choice is applied only when it is checked.
-                convertionSnapshot = new LucamConversion(LucamDemosaicMethod.HIGHER_QUALITY, LucamCorrectionMatrix.FLUORESCENT);
+                conversionSnapshot = new LucamConversion(LucamDemosaicMethod.HIGHER_QUALITY, LucamCorrectionMatrix.FLUORESCENT);
 
                 LucamCorrectionMatrix ccm;
                 // The radio checks run in a fixed order and the last checked one wins. Because the
@@ -258,17 +258,17 @@ namespace AVIacquisition {
                         ccm = LucamCorrectionMatrix.DAYLIGHT;
                     if (HalogenRB.Checked)
                         ccm = LucamCorrectionMatrix.HALOGEN;
-                    if (ZenonRB.Checked)
+                    if (XenonRB.Checked)
                         ccm = LucamCorrectionMatrix.XENON_FLASH;
                     if (IdentityRB.Checked)
                         ccm = LucamCorrectionMatrix.IDENTITY;
                     if (CustomRB.Checked)
                         ccm = LucamCorrectionMatrix.CUSTOM;
 
-                    convertionSnapshot.CorrectionMatrix = ccm;
+                    conversionSnapshot.CorrectionMatrix = ccm;
 			    }
 
-                if (!image.ImageSnapshot(ref mysnapshot, ref convertionSnapshot))
+                if (!image.ImageSnapshot(ref mysnapshot, ref conversionSnapshot))
                     throw new Exception("Cannot Capture Image");
                 image.Location = new System.Drawing.Point(0, 0);
                 image.Dock = DockStyle.Fill;
@@ -334,8 +334,8 @@ namespace AVIacquisition {
         /// </summary>
         private void RefreshPage() {
             ConnectionGB.Location = new System.Drawing.Point(0, 0);
-            FrameMinCB.Location = new System.Drawing.Point(0, ConnectionGB.Location.Y + ConnectionGB.Height);
-            AviPropertiesGB.Location = new System.Drawing.Point(0, FrameMinCB.Location.Y + FrameMinCB.Height);
+            CameraPropertiesGB.Location = new System.Drawing.Point(0, ConnectionGB.Location.Y + ConnectionGB.Height);
+            AviPropertiesGB.Location = new System.Drawing.Point(0, CameraPropertiesGB.Location.Y + CameraPropertiesGB.Height);
             PlaybackGB.Location = new System.Drawing.Point(0, AviPropertiesGB.Location.Y + AviPropertiesGB.Height);
             CCMGB.Location = new System.Drawing.Point(0, PlaybackGB.Location.Y + PlaybackGB.Height);
         }
@@ -360,16 +360,16 @@ namespace AVIacquisition {
             RefreshPage();
         }
 
-        private void FrameMinLabel_Click(object sender, EventArgs e) {
-            if (FrameMinLabel.Text == "X") {
-                FrameMinLabel.Text = "M";
-                FrameMinCB.Size = new System.Drawing.Size(FrameMinCB.Width, FrameMinLabel.Height + 5);
+        private void CameraPropertiesLabel_Click(object sender, EventArgs e) {
+            if (CameraPropertiesLabel.Text == "X") {
+                CameraPropertiesLabel.Text = "M";
+                CameraPropertiesGB.Size = new System.Drawing.Size(CameraPropertiesGB.Width, CameraPropertiesLabel.Height + 5);
             }
             else {
                 // 167 px is the expanded height of the properties group and matches its designer
                 // size.
-                FrameMinCB.Size = new System.Drawing.Size(FrameMinCB.Width, 167);
-                FrameMinLabel.Text = "X";
+                CameraPropertiesGB.Size = new System.Drawing.Size(CameraPropertiesGB.Width, 167);
+                CameraPropertiesLabel.Text = "X";
             }
             RefreshPage();
         }
@@ -386,7 +386,7 @@ namespace AVIacquisition {
             try {
                 format = camera.frameFormat;
                 WidthTB.Text = format.Width.ToString();
-                HeigthTB.Text = format.Height.ToString();
+                HeightTB.Text = format.Height.ToString();
                 XTB.Text = format.X.ToString();
                 YTB.Text = format.Y.ToString();
                 // The factor box shows BinningX, while UpdateProperties writes the same box back
@@ -403,7 +403,7 @@ namespace AVIacquisition {
             }
             catch {
                 WidthTB.Text = "---";
-                HeigthTB.Text = "---";
+                HeightTB.Text = "---";
                 XTB.Text = "---";
                 YTB.Text = "---";
                 FactorTB.Text = "---";
@@ -458,7 +458,7 @@ namespace AVIacquisition {
                     // their current values.
                     format = camera.frameFormat;
                     format.Width = Convert.ToInt32(WidthTB.Text);
-                    format.Height = Convert.ToInt32(HeigthTB.Text);
+                    format.Height = Convert.ToInt32(HeightTB.Text);
                     format.X = Convert.ToInt32(XTB.Text);
                     format.Y = Convert.ToInt32(YTB.Text);
                     format.SubSampleX = (short) Convert.ToInt32(FactorTB.Text);
@@ -604,7 +604,7 @@ namespace AVIacquisition {
                             ccm = LucamCorrectionMatrix.DAYLIGHT;
                         if (HalogenRB.Checked)
                             ccm = LucamCorrectionMatrix.HALOGEN;
-                        if (ZenonRB.Checked)
+                        if (XenonRB.Checked)
                             ccm = LucamCorrectionMatrix.XENON_FLASH;
                         if (IdentityRB.Checked)
                             ccm = LucamCorrectionMatrix.IDENTITY;
@@ -664,7 +664,7 @@ namespace AVIacquisition {
                 VelriVex.ImageDisplay image = new VelriVex.ImageDisplay(camera);
                 // As with snapshots, Fluorescent is used unless the "Video" box is ticked and
                 // another radio is checked.
-                convertionVideo = new LucamConversion(LucamDemosaicMethod.HIGHER_QUALITY, LucamCorrectionMatrix.FLUORESCENT);
+                conversionVideo = new LucamConversion(LucamDemosaicMethod.HIGHER_QUALITY, LucamCorrectionMatrix.FLUORESCENT);
 
                 if (VideoCB.Checked) {
                     LucamCorrectionMatrix ccm = LucamCorrectionMatrix.NONE;
@@ -678,19 +678,19 @@ namespace AVIacquisition {
                         ccm = LucamCorrectionMatrix.DAYLIGHT;
                     if (HalogenRB.Checked)
                         ccm = LucamCorrectionMatrix.HALOGEN;
-                    if (ZenonRB.Checked)
+                    if (XenonRB.Checked)
                         ccm = LucamCorrectionMatrix.XENON_FLASH;
                     if (IdentityRB.Checked)
                         ccm = LucamCorrectionMatrix.IDENTITY;
                     if (CustomRB.Checked)
                         ccm = LucamCorrectionMatrix.CUSTOM;
 
-                    convertionVideo.CorrectionMatrix = ccm;
+                    conversionVideo.CorrectionMatrix = ccm;
 
                 }
 
 
-                if (!image.ImageCapture(ref convertionVideo)) {
+                if (!image.ImageCapture(ref conversionVideo)) {
                     MessageBox.Show("Cannot Capture Image", "Capturing Image");
                     return;
                 }
@@ -939,7 +939,7 @@ namespace AVIacquisition {
                 else {
                     // The AVI matrix is sent to the camera when recording stops, before a
                     // conversion that may start below.
-                    if (AviTB.Checked) {
+                    if (AviCB.Checked) {
                         LucamCorrectionMatrix ccm = LucamCorrectionMatrix.NONE;
                         if (NoneRB.Checked)
                             ccm = LucamCorrectionMatrix.NONE;
@@ -951,7 +951,7 @@ namespace AVIacquisition {
                             ccm = LucamCorrectionMatrix.DAYLIGHT;
                         if (HalogenRB.Checked)
                             ccm = LucamCorrectionMatrix.HALOGEN;
-                        if (ZenonRB.Checked)
+                        if (XenonRB.Checked)
                             ccm = LucamCorrectionMatrix.XENON_FLASH;
                         if (IdentityRB.Checked)
                             ccm = LucamCorrectionMatrix.IDENTITY;
@@ -973,8 +973,8 @@ namespace AVIacquisition {
                     // Finds the recorder by its control name inside the tab. If no control has
                     // that name, control[0] throws.
                     Control[] control = currentTab.Controls.Find("AviPreview", true);
-                    VelriVex.AviPreview Pwnd = (VelriVex.AviPreview) control[0];
-                    Pwnd.AviStreamStop();
+                    VelriVex.AviPreview recorder = (VelriVex.AviPreview) control[0];
+                    recorder.AviStreamStop();
 
                     RecordBtn.Text = "Rec&ord";
 
@@ -1140,9 +1140,9 @@ namespace AVIacquisition {
                     // Finds the player by its control name. The file is stopped before it is
                     // closed.
                     Control[] control = currentTab.Controls.Find("AVIPlayBack", true);
-                    VelriVex.AVIPlayBack Pwnd = (VelriVex.AVIPlayBack) control[0];
-                    Pwnd.AviPlayBackStop();
-                    Pwnd.AviCloseFile();
+                    VelriVex.AVIPlayBack playback = (VelriVex.AVIPlayBack) control[0];
+                    playback.AviPlayBackStop();
+                    playback.AviCloseFile();
                     OutputControl.TabPages.Remove(currentTab);
 
                     if (OutputControl.TabCount == 0) {
@@ -1214,8 +1214,8 @@ namespace AVIacquisition {
             if (currentTab.Controls[0] is VelriVex.ImageDisplay) {
                 // Images are found by the Name "Image" given when they were created.
                 Control[] control = currentTab.Controls.Find("Image", true);
-                VelriVex.ImageDisplay Pwnd = (VelriVex.ImageDisplay) control[0];
-                Pwnd.ImageClose();
+                VelriVex.ImageDisplay image = (VelriVex.ImageDisplay) control[0];
+                image.ImageClose();
 
                 OutputControl.TabPages.Remove(currentTab);
                 if (OutputControl.TabCount == 0) {
@@ -1344,7 +1344,7 @@ namespace AVIacquisition {
                 return;
             try {
                 checkIfCamera();
-                if (AviTB.Checked | VideoCB.Checked) {
+                if (AviCB.Checked | VideoCB.Checked) {
                     var ccm = LucamCorrectionMatrix.NONE;
                     if (NoneRB.Checked)
                         ccm = LucamCorrectionMatrix.NONE;
@@ -1356,7 +1356,7 @@ namespace AVIacquisition {
                         ccm = LucamCorrectionMatrix.DAYLIGHT;
                     if (HalogenRB.Checked)
                         ccm = LucamCorrectionMatrix.HALOGEN;
-                    if (ZenonRB.Checked)
+                    if (XenonRB.Checked)
                         ccm = LucamCorrectionMatrix.XENON_FLASH;
                     if (IdentityRB.Checked)
                         ccm = LucamCorrectionMatrix.IDENTITY;
@@ -1387,10 +1387,10 @@ namespace AVIacquisition {
                 // The resource names built here are not used further.
                 Assembly currentAssembly = Assembly.GetExecutingAssembly();
                 string[] arrResources = currentAssembly.GetManifestResourceNames();
-                string strmybes = string.Empty;
+                string resourceNames = string.Empty;
                 foreach (string resourceName in arrResources)
                 {
-                    strmybes += resourceName + "\r\n";
+                    resourceNames += resourceName + "\r\n";
                 }
 
 
@@ -1404,7 +1404,7 @@ namespace AVIacquisition {
                 // UI stays in the not-connected state.
                 camera = null;
                 connectionCB.Enabled = true;
-                FrameMinCB.Enabled = false;
+                CameraPropertiesGB.Enabled = false;
                 AviPropertiesGB.Enabled = false;
                 PlaybackGB.Enabled = false;
                 CCMGB.Enabled = false;
@@ -1433,7 +1433,7 @@ namespace AVIacquisition {
                 // Renames the camera tab to the camera's full name.
                 currentTab.Text = camera.getFullName();
                 connectionCB.Enabled = true;
-                FrameMinCB.Enabled = true;
+                CameraPropertiesGB.Enabled = true;
                 AviPropertiesGB.Enabled = true;
                 PlaybackGB.Enabled = true;
                 CCMGB.Enabled = true;
@@ -1534,7 +1534,7 @@ namespace AVIacquisition {
             this.GetCCMBtn = new System.Windows.Forms.Button();
             this.ccmLabel = new System.Windows.Forms.Label();
             this.SnapshotCB = new System.Windows.Forms.CheckBox();
-            this.AviTB = new System.Windows.Forms.CheckBox();
+            this.AviCB = new System.Windows.Forms.CheckBox();
             this.VideoCB = new System.Windows.Forms.CheckBox();
             this.label14 = new System.Windows.Forms.Label();
             this.C12TB = new System.Windows.Forms.TextBox();
@@ -1550,7 +1550,7 @@ namespace AVIacquisition {
             this.FluoRB = new System.Windows.Forms.RadioButton();
             this.IncRB = new System.Windows.Forms.RadioButton();
             this.DayRB = new System.Windows.Forms.RadioButton();
-            this.ZenonRB = new System.Windows.Forms.RadioButton();
+            this.XenonRB = new System.Windows.Forms.RadioButton();
             this.IdentityRB = new System.Windows.Forms.RadioButton();
             this.CustomRB = new System.Windows.Forms.RadioButton();
             this.NoneRB = new System.Windows.Forms.RadioButton();
@@ -1574,7 +1574,7 @@ namespace AVIacquisition {
             this.label9 = new System.Windows.Forms.Label();
             this.ConvertCB = new System.Windows.Forms.CheckBox();
             this.PreviewCB = new System.Windows.Forms.CheckBox();
-            this.FrameMinCB = new System.Windows.Forms.GroupBox();
+            this.CameraPropertiesGB = new System.Windows.Forms.GroupBox();
             this.CaptureBtn = new System.Windows.Forms.Button();
             this.SnapshotBtn = new System.Windows.Forms.Button();
             this.PreviewBtn = new System.Windows.Forms.Button();
@@ -1595,11 +1595,11 @@ namespace AVIacquisition {
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.XTB = new System.Windows.Forms.TextBox();
-            this.HeigthTB = new System.Windows.Forms.TextBox();
+            this.HeightTB = new System.Windows.Forms.TextBox();
             this.YTB = new System.Windows.Forms.TextBox();
             this.FactorTB = new System.Windows.Forms.TextBox();
             this.WidthTB = new System.Windows.Forms.TextBox();
-            this.FrameMinLabel = new System.Windows.Forms.Label();
+            this.CameraPropertiesLabel = new System.Windows.Forms.Label();
             this.PictureTabCM = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.closeTabTSMI = new System.Windows.Forms.ToolStripMenuItem();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -1610,7 +1610,7 @@ namespace AVIacquisition {
             this.CCMGB.SuspendLayout();
             this.PlaybackGB.SuspendLayout();
             this.AviPropertiesGB.SuspendLayout();
-            this.FrameMinCB.SuspendLayout();
+            this.CameraPropertiesGB.SuspendLayout();
             this.PropertiesGB.SuspendLayout();
             this.FrameFormatGB.SuspendLayout();
             this.PictureTabCM.SuspendLayout();
@@ -1634,7 +1634,7 @@ namespace AVIacquisition {
             this.Cam1TP.Controls.Add(this.CCMGB);
             this.Cam1TP.Controls.Add(this.PlaybackGB);
             this.Cam1TP.Controls.Add(this.AviPropertiesGB);
-            this.Cam1TP.Controls.Add(this.FrameMinCB);
+            this.Cam1TP.Controls.Add(this.CameraPropertiesGB);
             this.Cam1TP.Location = new System.Drawing.Point(4, 22);
             this.Cam1TP.Name = "Cam1TP";
             this.Cam1TP.Padding = new System.Windows.Forms.Padding(3);
@@ -1642,7 +1642,7 @@ namespace AVIacquisition {
             this.Cam1TP.TabIndex = 1;
             this.Cam1TP.Text = "Not Connected";
             this.Cam1TP.UseVisualStyleBackColor = true;
-            this.Cam1TP.Click += new System.EventHandler(this.tabPage2_Click);
+            this.Cam1TP.Click += new System.EventHandler(this.Cam1TP_Click);
             // 
             // ConnectionGB
             // 
@@ -1693,7 +1693,7 @@ namespace AVIacquisition {
             this.CCMGB.Controls.Add(this.GetCCMBtn);
             this.CCMGB.Controls.Add(this.ccmLabel);
             this.CCMGB.Controls.Add(this.SnapshotCB);
-            this.CCMGB.Controls.Add(this.AviTB);
+            this.CCMGB.Controls.Add(this.AviCB);
             this.CCMGB.Controls.Add(this.VideoCB);
             this.CCMGB.Controls.Add(this.label14);
             this.CCMGB.Controls.Add(this.C12TB);
@@ -1709,7 +1709,7 @@ namespace AVIacquisition {
             this.CCMGB.Controls.Add(this.FluoRB);
             this.CCMGB.Controls.Add(this.IncRB);
             this.CCMGB.Controls.Add(this.DayRB);
-            this.CCMGB.Controls.Add(this.ZenonRB);
+            this.CCMGB.Controls.Add(this.XenonRB);
             this.CCMGB.Controls.Add(this.IdentityRB);
             this.CCMGB.Controls.Add(this.CustomRB);
             this.CCMGB.Controls.Add(this.NoneRB);
@@ -1764,15 +1764,15 @@ namespace AVIacquisition {
             this.SnapshotCB.Text = "Snap";
             this.SnapshotCB.UseVisualStyleBackColor = true;
             // 
-            // AviTB
+            // AviCB
             // 
-            this.AviTB.AutoSize = true;
-            this.AviTB.Location = new System.Drawing.Point(408, 55);
-            this.AviTB.Name = "AviTB";
-            this.AviTB.Size = new System.Drawing.Size(43, 17);
-            this.AviTB.TabIndex = 24;
-            this.AviTB.Text = "AVI";
-            this.AviTB.UseVisualStyleBackColor = true;
+            this.AviCB.AutoSize = true;
+            this.AviCB.Location = new System.Drawing.Point(408, 55);
+            this.AviCB.Name = "AviCB";
+            this.AviCB.Size = new System.Drawing.Size(43, 17);
+            this.AviCB.TabIndex = 24;
+            this.AviCB.Text = "AVI";
+            this.AviCB.UseVisualStyleBackColor = true;
             // 
             // VideoCB
             // 
@@ -1914,17 +1914,17 @@ namespace AVIacquisition {
             this.DayRB.UseVisualStyleBackColor = true;
             this.DayRB.CheckedChanged += new System.EventHandler(this.CustomRB_CheckedChanged);
             // 
-            // ZenonRB
+            // XenonRB
             // 
-            this.ZenonRB.AutoSize = true;
-            this.ZenonRB.Location = new System.Drawing.Point(103, 42);
-            this.ZenonRB.Name = "ZenonRB";
-            this.ZenonRB.Size = new System.Drawing.Size(56, 17);
-            this.ZenonRB.TabIndex = 3;
-            this.ZenonRB.TabStop = true;
-            this.ZenonRB.Text = "Xenon";
-            this.ZenonRB.UseVisualStyleBackColor = true;
-            this.ZenonRB.CheckedChanged += new System.EventHandler(this.CustomRB_CheckedChanged);
+            this.XenonRB.AutoSize = true;
+            this.XenonRB.Location = new System.Drawing.Point(103, 42);
+            this.XenonRB.Name = "XenonRB";
+            this.XenonRB.Size = new System.Drawing.Size(56, 17);
+            this.XenonRB.TabIndex = 3;
+            this.XenonRB.TabStop = true;
+            this.XenonRB.Text = "Xenon";
+            this.XenonRB.UseVisualStyleBackColor = true;
+            this.XenonRB.CheckedChanged += new System.EventHandler(this.CustomRB_CheckedChanged);
             // 
             // IdentityRB
             // 
@@ -2179,23 +2179,23 @@ namespace AVIacquisition {
             this.PreviewCB.Text = "Preview while Capturing AVI";
             this.PreviewCB.UseVisualStyleBackColor = true;
             // 
-            // FrameMinCB
+            // CameraPropertiesGB
             // 
-            this.FrameMinCB.Controls.Add(this.CaptureBtn);
-            this.FrameMinCB.Controls.Add(this.SnapshotBtn);
-            this.FrameMinCB.Controls.Add(this.PreviewBtn);
-            this.FrameMinCB.Controls.Add(this.UpdateBtn);
-            this.FrameMinCB.Controls.Add(this.RefreshBtn);
-            this.FrameMinCB.Controls.Add(this.PropertiesGB);
-            this.FrameMinCB.Controls.Add(this.FrameFormatGB);
-            this.FrameMinCB.Controls.Add(this.FrameMinLabel);
-            this.FrameMinCB.Location = new System.Drawing.Point(0, 47);
-            this.FrameMinCB.Name = "FrameMinCB";
-            this.FrameMinCB.Size = new System.Drawing.Size(467, 167);
-            this.FrameMinCB.TabIndex = 1;
-            this.FrameMinCB.TabStop = false;
-            this.FrameMinCB.Text = "Camera Properties";
-            this.FrameMinCB.Enter += new System.EventHandler(this.FrameMinCB_Enter);
+            this.CameraPropertiesGB.Controls.Add(this.CaptureBtn);
+            this.CameraPropertiesGB.Controls.Add(this.SnapshotBtn);
+            this.CameraPropertiesGB.Controls.Add(this.PreviewBtn);
+            this.CameraPropertiesGB.Controls.Add(this.UpdateBtn);
+            this.CameraPropertiesGB.Controls.Add(this.RefreshBtn);
+            this.CameraPropertiesGB.Controls.Add(this.PropertiesGB);
+            this.CameraPropertiesGB.Controls.Add(this.FrameFormatGB);
+            this.CameraPropertiesGB.Controls.Add(this.CameraPropertiesLabel);
+            this.CameraPropertiesGB.Location = new System.Drawing.Point(0, 47);
+            this.CameraPropertiesGB.Name = "CameraPropertiesGB";
+            this.CameraPropertiesGB.Size = new System.Drawing.Size(467, 167);
+            this.CameraPropertiesGB.TabIndex = 1;
+            this.CameraPropertiesGB.TabStop = false;
+            this.CameraPropertiesGB.Text = "Camera Properties";
+            this.CameraPropertiesGB.Enter += new System.EventHandler(this.CameraPropertiesGB_Enter);
             // 
             // CaptureBtn
             // 
@@ -2329,7 +2329,7 @@ namespace AVIacquisition {
             this.FrameFormatGB.Controls.Add(this.label3);
             this.FrameFormatGB.Controls.Add(this.label2);
             this.FrameFormatGB.Controls.Add(this.XTB);
-            this.FrameFormatGB.Controls.Add(this.HeigthTB);
+            this.FrameFormatGB.Controls.Add(this.HeightTB);
             this.FrameFormatGB.Controls.Add(this.YTB);
             this.FrameFormatGB.Controls.Add(this.FactorTB);
             this.FrameFormatGB.Controls.Add(this.WidthTB);
@@ -2402,12 +2402,12 @@ namespace AVIacquisition {
             this.XTB.Size = new System.Drawing.Size(50, 20);
             this.XTB.TabIndex = 4;
             // 
-            // HeigthTB
+            // HeightTB
             // 
-            this.HeigthTB.Location = new System.Drawing.Point(166, 19);
-            this.HeigthTB.Name = "HeigthTB";
-            this.HeigthTB.Size = new System.Drawing.Size(50, 20);
-            this.HeigthTB.TabIndex = 3;
+            this.HeightTB.Location = new System.Drawing.Point(166, 19);
+            this.HeightTB.Name = "HeightTB";
+            this.HeightTB.Size = new System.Drawing.Size(50, 20);
+            this.HeightTB.TabIndex = 3;
             // 
             // YTB
             // 
@@ -2430,17 +2430,17 @@ namespace AVIacquisition {
             this.WidthTB.Size = new System.Drawing.Size(50, 20);
             this.WidthTB.TabIndex = 0;
             // 
-            // FrameMinLabel
+            // CameraPropertiesLabel
             // 
-            this.FrameMinLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.FrameMinLabel.AutoSize = true;
-            this.FrameMinLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.FrameMinLabel.Location = new System.Drawing.Point(449, 5);
-            this.FrameMinLabel.Name = "FrameMinLabel";
-            this.FrameMinLabel.Size = new System.Drawing.Size(18, 17);
-            this.FrameMinLabel.TabIndex = 0;
-            this.FrameMinLabel.Text = "X";
-            this.FrameMinLabel.Click += new System.EventHandler(this.FrameMinLabel_Click);
+            this.CameraPropertiesLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.CameraPropertiesLabel.AutoSize = true;
+            this.CameraPropertiesLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.CameraPropertiesLabel.Location = new System.Drawing.Point(449, 5);
+            this.CameraPropertiesLabel.Name = "CameraPropertiesLabel";
+            this.CameraPropertiesLabel.Size = new System.Drawing.Size(18, 17);
+            this.CameraPropertiesLabel.TabIndex = 0;
+            this.CameraPropertiesLabel.Text = "X";
+            this.CameraPropertiesLabel.Click += new System.EventHandler(this.CameraPropertiesLabel_Click);
             // 
             // PictureTabCM
             // 
@@ -2490,8 +2490,8 @@ namespace AVIacquisition {
             this.PlaybackGB.PerformLayout();
             this.AviPropertiesGB.ResumeLayout(false);
             this.AviPropertiesGB.PerformLayout();
-            this.FrameMinCB.ResumeLayout(false);
-            this.FrameMinCB.PerformLayout();
+            this.CameraPropertiesGB.ResumeLayout(false);
+            this.CameraPropertiesGB.PerformLayout();
             this.PropertiesGB.ResumeLayout(false);
             this.PropertiesGB.PerformLayout();
             this.FrameFormatGB.ResumeLayout(false);

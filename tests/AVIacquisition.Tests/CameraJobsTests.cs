@@ -26,10 +26,10 @@ namespace AVIacquisition.Tests
                 Assert.Equal(0, combo.SelectedIndex);
                 Assert.Equal(ColorName, app.Find<TabControl>("CameraControl").SelectedTab.Text);
                 Assert.Equal("800", app.Box("WidthTB").Text);
-                Assert.Equal("600", app.Box("HeigthTB").Text);
+                Assert.Equal("600", app.Box("HeightTB").Text);
                 Assert.Equal("20", app.Box("ExposureTB").Text);
                 Assert.Equal("1", app.Box("GainTB").Text);
-                Assert.True(app.Find<GroupBox>("FrameMinCB").Enabled);
+                Assert.True(app.Find<GroupBox>("CameraPropertiesGB").Enabled);
                 Assert.Empty(app.Messages);
             }
         }
@@ -65,7 +65,7 @@ namespace AVIacquisition.Tests
                 Assert.Equal("00:1A:6D:01:23:45", app.Camera.getSerialNumber());
                 Assert.Equal(MonoName, app.Find<TabControl>("CameraControl").SelectedTab.Text);
                 Assert.Equal("640", app.Box("WidthTB").Text);
-                Assert.Equal("480", app.Box("HeigthTB").Text);
+                Assert.Equal("480", app.Box("HeightTB").Text);
                 Assert.True(app.Find<GroupBox>("CCMGB").Enabled);
             }
         }
@@ -89,7 +89,7 @@ namespace AVIacquisition.Tests
             using (AppWindow app = new AppWindow())
             {
                 app.Box("WidthTB").Text = "400";
-                app.Box("HeigthTB").Text = "300";
+                app.Box("HeightTB").Text = "300";
                 app.Box("XTB").Text = "16";
                 app.Box("YTB").Text = "8";
                 app.Box("FactorTB").Text = "2";
@@ -121,7 +121,7 @@ namespace AVIacquisition.Tests
                 app.Find<CheckBox>("PreviewCB").Checked = false;
                 app.Click("PreviewBtn");
                 app.Box("WidthTB").Text = "640";
-                app.Box("HeigthTB").Text = "480";
+                app.Box("HeightTB").Text = "480";
                 app.Click("UpdateBtn");
                 Assert.Empty(app.Messages);
                 Assert.True(app.Camera.IsStreamingVideo);
@@ -435,19 +435,19 @@ namespace AVIacquisition.Tests
         {
             using (AppWindow app = new AppWindow())
             {
-                GroupBox properties = app.Find<GroupBox>("FrameMinCB");
+                GroupBox properties = app.Find<GroupBox>("CameraPropertiesGB");
                 GroupBox avi = app.Find<GroupBox>("AviPropertiesGB");
                 GroupBox ccm = app.Find<GroupBox>("CCMGB");
                 int aviTop = avi.Top;
                 Assert.Equal(properties.Bottom, aviTop);
                 Assert.True(ccm.Height < 40);
-                app.ClickLabel("FrameMinLabel");
-                Assert.Equal("M", app.Find<Label>("FrameMinLabel").Text);
+                app.ClickLabel("CameraPropertiesLabel");
+                Assert.Equal("M", app.Find<Label>("CameraPropertiesLabel").Text);
                 Assert.Equal(properties.Bottom, avi.Top);
                 Assert.True(avi.Top < aviTop - 100);
                 app.ClickLabel("ccmLabel");
                 Assert.Equal(124, ccm.Height);
-                app.ClickLabel("FrameMinLabel");
+                app.ClickLabel("CameraPropertiesLabel");
                 Assert.Equal(167, properties.Height);
                 Assert.Equal(properties.Bottom, avi.Top);
                 app.ClickLabel("ConnectionControlLabel");
