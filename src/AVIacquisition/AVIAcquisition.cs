@@ -111,7 +111,6 @@ namespace AVIacquisition {
         private ImageList dropbutton;
 
         public AVIAcquisition() {
-            OperatingSystem osInfo = Environment.OSVersion;
             string strPath = Environment.GetEnvironmentVariable("PATH");
             // Appends the common Lumenera install folder to this process's PATH so the camera
             // API's native libraries can be found when first called. Only this process and the
@@ -166,8 +165,6 @@ namespace AVIacquisition {
                 MessageBox.Show("No Camera connected", "WhiteBalance");
                 return;
             }
-            // camIndex is not read. The single camera field is used whichever tab is selected.
-            int camIndex = CameraControl.SelectedIndex;
             if (!camera.isConnected()) {
                 MessageBox.Show("Camera is no  longue valid", "WhiteBalance");
                 return;
@@ -192,7 +189,6 @@ namespace AVIacquisition {
                 LucamSnapshot mysnapshot;
                 mysnapshot = new LucamSnapshot();
                 LucamFrameFormat lastFormat;
-                lastFormat = new LucamFrameFormat();
 
                 // The snapshot copies the camera's current frame format field by field, so a still
                 // has the same size, offset, binning and pixel format as the live stream.
@@ -381,8 +377,6 @@ namespace AVIacquisition {
             checkIfCamera();
 
             LucamFrameFormat format;
-            format = new LucamFrameFormat();
-            float ftempo = 0;
             try {
                 format = camera.frameFormat;
                 WidthTB.Text = format.Width.ToString();
@@ -414,10 +408,8 @@ namespace AVIacquisition {
             }
 
             try {
-                ftempo = api.GetProperty(camera.getHandle(), LucamProperty.EXPOSURE);
-                ExposureTB.Text = ftempo.ToString();
-                ftempo = api.GetProperty(camera.getHandle(), LucamProperty.GAIN);
-                GainTB.Text = ftempo.ToString();
+                ExposureTB.Text = api.GetProperty(camera.getHandle(), LucamProperty.EXPOSURE).ToString();
+                GainTB.Text = api.GetProperty(camera.getHandle(), LucamProperty.GAIN).ToString();
             }
             catch {
                 ExposureTB.Text = "---";
@@ -450,7 +442,6 @@ namespace AVIacquisition {
                 if (CameraControl.TabCount == 0) return;
                 checkIfCamera();
                 LucamFrameFormat format;
-                format = new LucamFrameFormat();
                 isAviRecord = camera.IsStreamingAVI;
                 isStreaming = camera.IsStreamingVideo;
                 try {
@@ -548,7 +539,6 @@ namespace AVIacquisition {
                 // Width over height of the camera frame, for example 1280 x 1024 gives 1.25. The
                 // cast to double stops integer division from rounding it down to 1.
                 var formatratio = format.Width/(double) format.Height;
-                var screenratio = Width;
 
                 if (PreviewBtn.Text == "&Preview") {
                     
@@ -905,7 +895,6 @@ namespace AVIacquisition {
                         mytab.Size = new System.Drawing.Size(723, 554);
                         mytab.Text = "AVI " + camera.getSerialNumber();
                         mytab.Name = mytab.Text;
-                        var format = camera.frameFormat;
 
                         camera.IsUsingPreview = false;
 
@@ -1015,7 +1004,6 @@ namespace AVIacquisition {
         private void ConvertBtn_Click(object sender, EventArgs e) {
             try {
                 Cursor = Cursors.WaitCursor;
-                var name = Name;
                 if (ConvertBtn.Text == "Convert") {
                     if (CameraControl.TabCount == 0)
                         return;
