@@ -30,7 +30,7 @@ namespace AVIacquisition
         bool CameraStreamView = true;
 
         VelriVex.AviPreview aviObject = null;
-        VelriVex.VideoPreview videoOjbect = null;
+        VelriVex.VideoPreview videoObject = null;
 
         private delegate void RefreshDisplayDelegate();
 
@@ -149,7 +149,6 @@ namespace AVIacquisition
         public string getModelID(ref int id)
         {
             id = version.CameraId;
-            version.CameraId.ToString();
             return String.Format("0x{0:X}", version.CameraId);
         }
 
@@ -282,8 +281,7 @@ namespace AVIacquisition
         /// </summary>
         public Boolean CameraWhiteBalance()
         {
-            int debugRot = 4;
-            int maxFrames = debugRot;
+            int maxFrames = 4;
             //  these frames at this frame rate, expressed in milliseconds
             int wbWaitTime;
             //  describes our frame, in pixels
@@ -412,9 +410,9 @@ namespace AVIacquisition
         public VelriVex.VideoPreview VideoObject
         {
             get
-            { return videoOjbect; }
+            { return videoObject; }
             set
-            { videoOjbect = value; }
+            { videoObject = value; }
         }        
     }
 }

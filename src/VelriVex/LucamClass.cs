@@ -18,7 +18,7 @@ namespace VelriVex
         bool mono = false;
         bool CameraStreamView = true;
         AviPreview aviObject = null;
-        VideoPreview videoOjbect = null;
+        VideoPreview videoObject = null;
 
         private delegate void RefreshDisplayDelegate();
 
@@ -39,7 +39,7 @@ namespace VelriVex
             if (hcam != System.IntPtr.Zero)
             {
                 if (IsStreamingVideo)
-                    videoOjbect.VideoStreamStop();
+                    videoObject.VideoStreamStop();
                 if (isStreamingAVI)
                     AviObject.AviStreamStop();
                 try
@@ -112,7 +112,7 @@ namespace VelriVex
                 return true;
 
             if (IsStreamingVideo)
-                videoOjbect.VideoStreamStop();
+                videoObject.VideoStreamStop();
 
             try
             {
@@ -169,8 +169,8 @@ namespace VelriVex
         /// </summary>
         public Boolean CameraWhiteBalance()
         {
-            int debugRot = 3;
-            int maxFrames = debugRot;
+            int passes = 3;
+            int maxFrames = passes;
             //  these frames at this frame rate, expressed in milliseconds
             int wbWaitTime;
             //  describes our frame, in pixels
@@ -195,12 +195,12 @@ namespace VelriVex
             {
                 Lumenera.USB.api.GetResolution(hcam, ref width, ref height);
 
-                for (int i=0; i< debugRot; i++)
+                for (int i=0; i< passes; i++)
                 {
                     Lumenera.USB.dll.LucamOneShotAutoWhiteBalance(hcam, 0, 0, width, height);
                     Thread.Sleep(wbWaitTime);             
                 }
-                for (int i = 0; i < debugRot; i++)
+                for (int i = 0; i < passes; i++)
                 {
                     Lumenera.USB.dll.LucamDigitalWhiteBalance(hcam, 0, 0, width, height);
                     Thread.Sleep(wbWaitTime);
@@ -329,9 +329,9 @@ namespace VelriVex
         public VideoPreview VideoObject
         {
             get
-            { return videoOjbect; }
+            { return videoObject; }
             set
-            { videoOjbect = value; }
+            { videoObject = value; }
         }
     }
 }
