@@ -12,13 +12,13 @@ namespace AVIacquisition
         private string fileRGB;
         private string fileRaw;
 
-        delegate void SetTextCallback();
-        SetTextCallback callHandle;
+        delegate void StepProgressCallback();
+        StepProgressCallback stepHandler;
         Delegate delHandler;
 
-        Thread moi;
+        Thread conversionThread;
         TimerCallback tcb;
-        System.Threading.Timer tt;
+        System.Threading.Timer progressTimer;
 
 
         long frameCount;
@@ -52,13 +52,13 @@ namespace AVIacquisition
 
             cam = (CamObject)camera;
 
-            callHandle = new SetTextCallback(SetText);
+            stepHandler = new StepProgressCallback(StepProgress);
 
             progressBar1.Minimum = 0;
             progressBar1.Maximum = 1000;
         }
 
-        private void SetText() 
+        private void StepProgress() 
         {
             progressBar1.PerformStep();
 
@@ -76,27 +76,27 @@ namespace AVIacquisition
 
         public void AVIConvert(Delegate handler)
         {
-            int timerText = 4;
+            int unitsPerFrame = 4;
             // Replaces the 1000 set in the constructor; 250 frames gives a maximum of 1000.
-            progressBar1.Maximum= (int)frameCount * timerText;
+            progressBar1.Maximum= (int)frameCount * unitsPerFrame;
             delHandler = handler;
-            tcb = PrintPoint;
+            tcb = ProgressTick;
             // Fires on a pool thread every 500 ms, first after 500 ms, and reaches the form only
             // through BeginInvoke.
-            tt = new System.Threading.Timer(tcb, null, 500, 500);
+            progressTimer = new System.Threading.Timer(tcb, null, 500, 500);
             
             // Conversion runs on its own thread so the form keeps processing messages.
-            moi = new Thread(new ThreadStart(converting));
-            moi.Start();
+            conversionThread = new Thread(new ThreadStart(converting));
+            conversionThread.Start();
         }
 
         private void ThreadProcSafe()
         {
-            SetText();
+            StepProgress();
         }
 
 
-        void PrintPoint(Object stateInfo)
+        void ProgressTick(Object stateInfo)
         {
             // Ticks may overlap on pool threads. Under the lock, the first one to see the
             // finished thread posts the completion handler and clears tcb, so later ticks, and
@@ -105,15 +105,15 @@ namespace AVIacquisition
             {
                 if (tcb == null)
                     return;
-                if(moi.ThreadState==ThreadState.Stopped)
+                if(conversionThread.ThreadState==ThreadState.Stopped)
                 {
-                    tt.Change(Timeout.Infinite,Timeout.Infinite);
+                    progressTimer.Change(Timeout.Infinite,Timeout.Infinite);
                     this.BeginInvoke(delHandler);
-                    tt.Dispose();
+                    progressTimer.Dispose();
                     tcb = null;
                     return;
                 }
-                this.BeginInvoke(callHandle);
+                this.BeginInvoke(stepHandler);
             }
          }
 
@@ -121,9 +121,9 @@ namespace AVIacquisition
         {
             lock (this)
             {
-                moi.Abort();
+                conversionThread.Abort();
 
-                tt.Dispose();
+                progressTimer.Dispose();
                 tcb = null;
             }
         }
