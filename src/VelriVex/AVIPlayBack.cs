@@ -57,7 +57,7 @@ namespace VelriVex
         /// <summary>
         /// Bit depth 8 / 24 RGB
         /// </summary>
-        private int AviBitDepth;
+        private int aviBitDepth;
 
         /// <summary>
         /// Type of avi file mono or RGB
@@ -522,7 +522,7 @@ namespace VelriVex
             AviFrameRate(out aviFR);
 
             //Get the file properties
-            AviFormat(out aviWidth, out aviHeight, out aviType, out AviBitDepth);
+            AviFormat(out aviWidth, out aviHeight, out aviType, out aviBitDepth);
 
 
             return true;
@@ -570,7 +570,7 @@ namespace VelriVex
         {
             string message = aviFileName;
             message += String.Format("\nDuration: {0}\n", aviTimeDuration.ToString());
-            message += String.Format("\n{0}x{1}  {2}Bits type:{3}", aviWidth, aviHeight, AviBitDepth,aviType);
+            message += String.Format("\n{0}x{1}  {2}Bits type:{3}", aviWidth, aviHeight, aviBitDepth,aviType);
             // These values are read fresh from the file, while size, depth and type come from the
             // fields filled when the file was opened.
             message += String.Format("\n{0} frames at frame rate of {1}FPS", api.PreviewAVIGetFrameCount(aviFileHandle).ToString(), api.PreviewAVIGetFrameRate(aviFileHandle).ToString("F2"));
@@ -639,11 +639,11 @@ namespace VelriVex
         {
             // The time label is built from the TimeSpan. The separate minute/second/ms/us read
             // only refreshes the cur fields.
-            TimeSpan tho = api.PreviewAVIGetPositionTime(aviFileHandle);
+            TimeSpan position = api.PreviewAVIGetPositionTime(aviFileHandle);
             AviGetPlayBackPosition(out curMin, out curSec, out curMs, out curUs);
 
             FrameStatusLabel.Text = String.Format("Current Frame:{0:0000}", api.PreviewAVIGetPositionFrame(aviFileHandle));
-            TimeStatusLabel.Text = String.Format("Current Time Position: {0}:{1}.{2}", tho.Minutes.ToString("00"), tho.Seconds.ToString("00"), tho.Milliseconds.ToString("000"));
+            TimeStatusLabel.Text = String.Format("Current Time Position: {0}:{1}.{2}", position.Minutes.ToString("00"), position.Seconds.ToString("00"), position.Milliseconds.ToString("000"));
         }
 
         private delegate void refreshMyDisplay();
