@@ -164,10 +164,10 @@ namespace VelriVex
                 tickerDisplay = new System.Threading.Timer(new System.Threading.TimerCallback(TimerMethod),null, 100, 500);
             }
             //Check if AVI file has a specific resolution
-            double displayZoom = (double)aviWidth / (double)aviHeight;
+            double displayZoom = (double)aviWidth / aviHeight;
 
             //Calculate the panel display zoom
-            double panelZoom = (double)toolStripContainer1.ContentPanel.Width / (double)(toolStripContainer1.ContentPanel.Height - VideoPanel.Location.Y);
+            double panelZoom = (double)toolStripContainer1.ContentPanel.Width / (toolStripContainer1.ContentPanel.Height - VideoPanel.Location.Y);
             
             //Reset the panel layout to none to allow specific size
             VideoPanel.Dock = DockStyle.None;
@@ -768,7 +768,7 @@ namespace VelriVex
         {
             // Setting UDFrame.Value below raises ValueChanged, which seeks to the same frame a
             // second time.
-            AviSetPlayBackPosition((long)_rePlayPos);
+            AviSetPlayBackPosition(_rePlayPos);
             UDFrame.Value = _rePlayPos;
         }
     /// <summary>

@@ -76,7 +76,7 @@ namespace VelriVex
         public object camera
         {
             set{cam=(AVIacquisition.CamObject)value;}
-            get{return (AVIacquisition.CamObject)cam;}
+            get{return cam;}
         }
 
         /* 

@@ -92,7 +92,6 @@ namespace VelriVex
                 bytes *= 2;
             }
 
-            rgbbytes = 0;
             // Times three for the colour channels. Y8 becomes 3 bytes per pixel (24 bpp), and Y16
             // becomes 6 bytes per pixel (48 bpp).
             rgbbytes = bytes * 3;
@@ -166,7 +165,6 @@ namespace VelriVex
                 bytes *= 2;
             }
 
-            rgbbytes = 0;
             rgbbytes = bytes * 3;
 
             pdata = new byte[bytes];

@@ -181,8 +181,7 @@ namespace VelriVex
 
                 // Integer aspect ratio rounded down. For example, 640x480 gives 1, 1600x800 gives
                 // 2, and 480x640 gives 0.
-                int ratio = Convert.ToInt32(Math.Floor((double)ff.Width / (double)ff.Height));;
-                int width = this.Width;
+                int ratio = Convert.ToInt32(Math.Floor((double)ff.Width / ff.Height));
                 if (ratio == 1)
                 {
                     VideoPanel.Dock = DockStyle.None;
@@ -196,7 +195,7 @@ namespace VelriVex
                     VideoPanel.Dock = DockStyle.None;
                     // Portrait frames keep the control width and scale the height. For example,
                     // 480x640 on a width of 446 gives ceil(446*640/480) = 595.
-                    VideoPanel.Size = new System.Drawing.Size(this.Width, Convert.ToInt32(Math.Ceiling((double)this.Width * (double)ff.Height / (double)ff.Width)));
+                    VideoPanel.Size = new System.Drawing.Size(this.Width, Convert.ToInt32(Math.Ceiling((double)this.Width * ff.Height / ff.Width)));
                 }
 
                 if (ratio > 1)
@@ -204,7 +203,7 @@ namespace VelriVex
                     VideoPanel.Dock = DockStyle.None;
                     // For ratio 2 or more the panel takes the frame's own height and width equals
                     // height times ratio. For example, 1600x800 gives 1600x800.
-                    VideoPanel.Size = new System.Drawing.Size(Convert.ToInt32(Math.Ceiling((double)ff.Height * (double)ratio)), ff.Height);
+                    VideoPanel.Size = new System.Drawing.Size(Convert.ToInt32(Math.Ceiling((double)ff.Height * ratio)), ff.Height);
                 }
 
 
